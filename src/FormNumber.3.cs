@@ -310,8 +310,8 @@ namespace plugin
             x = Run_Function.Convolution(ref x, ref y);
             cols = MathIndex(name_);
             MatixIndex = x.GetLength(0);
-            // Only K1 is set here; the row count passed for display is taken from the result's
-            // first dimension.
+            // The row count is taken from the result's first dimension.
+            Math1[cols].m = MatixIndex;
             Math1[cols].K1 = x;
             显示矩阵(x, MatixIndex, cols);
         }
