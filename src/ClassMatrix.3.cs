@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 
 namespace plugin
 {
@@ -64,9 +65,14 @@ namespace plugin
             throw new NotImplementedException("issue 3");
         }
 
+        //把计算器的表达式写成脚本里的VB表达式：去掉空格，ln → Log，lg → Log10，反三角函数；VB能读的保持不变
         public string GetShortFunctionExpress(string f)
         {
-            throw new NotImplementedException("issue 3");
+            f = f.Replace(" ", "");
+            f = Regex.Replace(f, @"\bln(?=\()", "Log", RegexOptions.IgnoreCase);
+            f = Regex.Replace(f, @"\blg(?=\()", "Log10", RegexOptions.IgnoreCase);
+            f = Regex.Replace(f, @"\barc(sin|cos|tan)(?=\()", "A$1", RegexOptions.IgnoreCase);
+            return f;
         }
     }
 }
