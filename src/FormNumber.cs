@@ -708,7 +708,7 @@ namespace plugin
 
                     if ((RunType == 2))
                     {
-                        if ((A.Length != B.Length) & A_m != B_m)
+                        if ((A.Length != B.Length) | A_m != B_m)
                         {
                             DispContant("两个矩阵维数不一致,不能进行交运算.");
                             return false;
@@ -717,7 +717,7 @@ namespace plugin
                     }
                     else if ((RunType == 3))
                     {
-                        if ((A.Length != B.Length) & A_m != B_m)
+                        if ((A.Length != B.Length) | A_m != B_m)
                         {
                             DispContant("两个矩阵维数不一致,不能进行并运算.");
                             return false;

@@ -43,6 +43,7 @@ namespace plugin.Tests
             Calculator.Near(new double[,] { { 0.5, 0.3 }, { 0.2, 0.6 } }, c.M("r"), 0);
             c.Run("r=fuzzyor(A,B)");
             Calculator.Near(new double[,] { { 1, 0.8 }, { 0.3, 1 } }, c.M("r"), 0);
+            Assert.Contains("两个矩阵维数不一致", c.Run("F=[0.1,0.2,0.3;0.4,0.5,0.6]", "r=fuzzyand(A,F)"));
         }
 
         [Fact]
