@@ -261,6 +261,7 @@ public partial class ClassMatrix
                 A = (double[,])Utils.CopyArray(A, new double[(CondNumber + 1), (i1 + 1)]);
                 IsZeroVar = (bool[])Utils.CopyArray(IsZeroVar, new bool[(i1 + 1)]);
                 IsZeroVar[i1] = true; // 假變數
+                i3 = i3 + 1;            // 等式也佔一行, i3 與 CondCounter_ 相同
                 A[i3, i1] = 1.0;
             }
         } // For CondCounter = 0 To CondNumber
@@ -326,7 +327,7 @@ public partial class ClassMatrix
 
         int Zero1 = 0;
         int Zero2 = 0;
-        LinProg_Call(ref IsUnknownVar, ref C2, ref Zero1, ref B0_, ref B1_, ref A, ref i1, ref CondNumber, ref Zero2, ref f, ref g, ref x, ref C1, ref CondNumber);
+        LinProg_Call(ref IsUnknownVar, ref C2, ref Zero1, ref B0_, ref B1_, ref A, ref i1, ref CondNumber, ref Zero2, ref f, ref g, ref x, ref C1, ref IsZeroVar);
         
         // "1" is the failure result. NegativeInfinity in g means no feasible optimum was found.
         if (double.IsNegativeInfinity(g)) // max=-inf, 代表無解
@@ -337,10 +338,10 @@ public partial class ClassMatrix
         i1 = s2.Length;
         int UnknownVarCounter_j;
         int i7 = checked(x.Length - 1);
-        // A nonzero value in any column past the named variables also yields "1".
+        // A nonzero value in a flagged column (the point breaks a constraint) also yields "1".
         for (int i__ = i1; i__ <= i7; i__ = checked(i__ + 1))
         {
-            if (x[i__] != 0.0)
+            if (IsZeroVar[i__] & x[i__] != 0.0)
                 return "1";
         }
         // The result looks like "Max(f)=0+2*x-y=7", followed by one "name=value" line per

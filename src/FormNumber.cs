@@ -958,7 +958,7 @@ namespace plugin
                 {
                     // 素数
 
-                    if ((A[0] % 2 == 0))
+                    if ((A[0] % 2 == 0 & !(A.Length == 1 & A[0] == 2)))
                     {
                         DispContant("非素数");
                         return;
