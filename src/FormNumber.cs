@@ -971,7 +971,7 @@ namespace plugin
                     }
                     else if ((A.Length == 2))
                     {
-                        Index = IsPrimeNumber((long)Math.Round(A[0] + A[1] * 1000000000.0d));
+                        Index = IsPrimeNumber(A[0] + A[1] * 1000000000L);
                     }
                     else
 

@@ -78,7 +78,7 @@ namespace plugin.Tests
             Assert.Contains("此数是完全平方数", c.Run("issquare(12345678987654321)"));
             Assert.Contains("此数据非完全平方数", c.Run("issquare(15)"));
             Assert.Contains("此数据是素数", c.Run("isprime(2)"));
-            Assert.Contains("此数据是素数", c.Run("isprime(1000000007)"));
+            Assert.Contains("此数据是素数", c.Run("isprime(10000000000000061)"));
             Assert.Contains("存在因子:7", c.Run("isprime(91)"));
             Assert.Contains("此数据很有可能是素数", c.Run("isprime(618970019642690137449562111)"));
             Assert.Contains("此数据非素数", c.Run("isprime(618970019642690137449562113)"));
