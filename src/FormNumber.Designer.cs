@@ -90,12 +90,12 @@ namespace plugin
             {
                 n = checked((int)Math.Round(Conversions.ToDouble(NBird)));
                 if ((Conversions.ToDouble(NBird) < 1))
-                    NBird = Conversions.ToString(50);
+                    n = 50;
             }
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                NBird = Conversions.ToString(50);
+                n = 50;
                 ProjectData.ClearProjectError();
             }
             try
@@ -139,7 +139,7 @@ namespace plugin
             }
             if (Operators.CompareString(Accelerate_A, "", false) == 0)
             {
-                A = Conversions.ToDouble(c1 + c2);
+                A = cc1 + cc2;
                 if ((A >= 4))
                 {
                     A = 1;
@@ -644,7 +644,7 @@ namespace plugin
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                NGroup = Conversions.ToString(100);
+                NGroup_ = 100;
                 ProjectData.ClearProjectError();
             }
             try
