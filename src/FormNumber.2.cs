@@ -213,7 +213,7 @@ namespace plugin
 				// Derived constriction factor: with c1 + c2 = φ > 4 the square root is real, e.g.
 				// φ = 4.1 gives 2 / |2 − 4.1 − √0.41| ≈ 0.73; a sum of 4 or less uses 1.
 				accelerate = cognitive + social;
-				if (accelerate >= 4)
+				if (accelerate <= 4)
 				{
 					accelerate = 1;
 				}

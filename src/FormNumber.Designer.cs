@@ -140,7 +140,7 @@ namespace plugin
             if (Operators.CompareString(Accelerate_A, "", false) == 0)
             {
                 A = cc1 + cc2;
-                if ((A >= 4))
+                if ((A <= 4))
                 {
                     A = 1;
                 }

@@ -27,6 +27,17 @@ namespace plugin.Tests
         }
 
         [Fact]
+        public void NoConstrictionFactorBelowFour()
+        {
+            // c1 + c2 = 3 and no factor given: the factor is 1.
+            var c = Data();
+            c.Run("r=nlinfitpso3(f,p,xn,y,xd,1,50,2000,1e-12,1.5,1.5,0.7,,1,-1,10,-10)",
+                "s=nlinsolvepso3(e,n,0,50,2000,1e-14,1.5,1.5,0.7,,1,-1,10,-10)");
+            Calculator.Near(Fitted, c.M("r"), 0.005);
+            Calculator.Near(new double[,] { { 2, 1 } }, c.M("s"), 0.01);
+        }
+
+        [Fact]
         public void NlinFitDE()
         {
             var c = Data();
