@@ -218,6 +218,10 @@ namespace plugin
                     t = (short)(cmd == "plot" ? 0 : 1);
                     PlotDoubleY(ref a, ref t);
                     break;
+                case "plotdata":
+                    if (ArgumentCount(a, 1))
+                        FormPlotData.OpenPicture(a[0]);
+                    break;
                 case "die":
                     if (ArgumentCount(a, 1))
                         Die(a[0]);
