@@ -10,9 +10,9 @@ namespace plugin
         private System.ComponentModel.IContainer components;
 
         //坐标轴名称
-        public string AxisXName { get; set; }
-        public string AxisLeftName { get; set; }
-        public string AxisRightName { get; set; }
+        public string AxisXName { get => AxisX.Name; set => AxisX.Name = value; }
+        public string AxisLeftName { get => AxisLeft.Name; set => AxisLeft.Name = value; }
+        public string AxisRightName { get => AxisRight.Name; set => AxisRight.Name = value; }
 
         //曲线
         public ClassDraw[] Obj { get; set; }
@@ -29,6 +29,7 @@ namespace plugin
             Button_Min.Click += Button_Min_Click;
             Load += FormDrawNew_Load;
             PictureBox_Plot.SizeChanged += PictureBox_Plot_SizeChanged;
+            WireMenu();
         }
 
         protected override void Dispose(bool disposing)
@@ -99,26 +100,74 @@ namespace plugin
             hi = Math.Ceiling(max / stp) * stp;
         }
 
-        //画一条纵轴的刻度值，left为真时文字在轴的左侧
-        private void DrawYTicks(Graphics g, int ax, int top, int bottom, double lo, double hi, double stp, bool left)
+        //坐标轴的两端、刻度间距与起始：未设置的取自动值，结果记在a.Lo、a.Hi、a.TickStep、a.TickStart
+        private static void AxisTicks(AxisSetting a, double min, double max)
         {
-            int digits = Math.Max(0, -(int)Math.Floor(Math.Log10(stp)));
-            int n = (int)Math.Round((hi - lo) / stp);
-            for (int i = 0; i <= n; i++)
+            double lo, hi, stp;
+            AxisScale(min, max, out lo, out hi, out stp);
+            if (!double.IsNaN(a.Min) || !double.IsNaN(a.Max))
             {
-                float py = (float)(bottom - (bottom - top) * (double)i / n);
-                string t = (Math.Round(lo + i * stp, digits) + 0d).ToString();
-                SizeF sz = g.MeasureString(t, Font);
-                if (left)
+                lo = double.IsNaN(a.Min) ? lo : a.Min;
+                hi = double.IsNaN(a.Max) ? hi : a.Max;
+                AxisScale(lo, hi, out _, out _, out stp);
+            }
+
+            a.Lo = lo;
+            a.Hi = hi;
+            if (a.Count > 0)
+            {
+                a.TickStep = (hi - lo) / a.Count;
+                a.TickStart = lo;
+                return;
+            }
+
+            a.TickStep = double.IsNaN(a.Step) ? stp : a.Step;
+            a.TickStart = double.IsNaN(a.Start) ? Math.Ceiling(lo / a.TickStep - 1e-9) * a.TickStep : a.Start;
+        }
+
+        //刻度值，去掉累加的舍入误差
+        private static string TickText(AxisSetting a, int i)
+        {
+            double v = a.TickStart + i * a.TickStep;
+            return (Math.Abs(v) < a.TickStep * 1e-9 ? 0d : v).ToString("G10");
+        }
+
+        private static int TickCount(AxisSetting a)
+        {
+            return (int)Math.Floor((a.Hi - a.TickStart) / a.TickStep + 1e-9);
+        }
+
+        //画一条纵轴与其刻度，ax为轴所在的横坐标，left为真时刻度在轴的左侧
+        private void DrawYAxis(Graphics g, AxisSetting a, float ax, int left, int right, int top, int bottom, bool isLeft)
+        {
+            Font font = a.TickFont ?? Font;
+            int side = isLeft ? -1 : 1;
+            using (var pen = new Pen(Color.Black, a.Width))
+            {
+                g.DrawLine(pen, ax, top, ax, bottom);
+                for (int i = 0; i <= TickCount(a); i++)
                 {
-                    g.DrawLine(Pens.Black, ax - 5, py, ax, py);
-                    g.DrawString(t, Font, Brushes.Black, ax - 7 - sz.Width, py - sz.Height / 2);
+                    float py = (float)(bottom - (bottom - top) * (a.TickStart + i * a.TickStep - a.Lo) / (a.Hi - a.Lo));
+                    if (a.Grid)
+                    {
+                        g.DrawLine(Pens.LightGray, left, py, right, py);
+                    }
+
+                    g.DrawLine(pen, ax + 5 * side, py, ax, py);
+                    if (a.ShowValues)
+                    {
+                        string t = TickText(a, i);
+                        SizeF sz = g.MeasureString(t, font);
+                        g.DrawString(t, font, Brushes.Black, isLeft ? ax - 7 - sz.Width : ax + 7, py - sz.Height / 2);
+                    }
                 }
-                else
-                {
-                    g.DrawLine(Pens.Black, ax, py, ax + 5, py);
-                    g.DrawString(t, Font, Brushes.Black, ax + 7, py - sz.Height / 2);
-                }
+            }
+
+            if (a.Name != null)
+            {
+                Font nf = a.NameFont ?? Font;
+                SizeF sz = g.MeasureString(a.Name, nf);
+                g.DrawString(a.Name, nf, Brushes.Black, ax - sz.Width / 2, top - 10 - sz.Height);
             }
         }
 
@@ -161,12 +210,11 @@ namespace plugin
                 }
             }
 
-            double x0, x1, xs, l0, l1, ls, r0 = 0d, r1 = 0d, rs = 0d;
-            AxisScale(xmin, xmax, out x0, out x1, out xs);
-            AxisScale(lmin, lmax, out l0, out l1, out ls);
+            AxisTicks(AxisX, xmin, xmax);
+            AxisTicks(AxisLeft, lmin, lmax);
             if (hasRight)
             {
-                AxisScale(rmin, rmax, out r0, out r1, out rs);
+                AxisTicks(AxisRight, rmin, rmax);
             }
 
             //绘图区边界
@@ -174,77 +222,98 @@ namespace plugin
             int right = w - (hasRight ? 70 : 30);
             int top = 40;
             int bottom = h - 50;
+            Func<AxisSetting, double, float> mapY = (a, v) => (float)(bottom - (bottom - top) * (v - a.Lo) / (a.Hi - a.Lo));
+            Func<double, float> mapX = v => (float)(left + (right - left) * (v - AxisX.Lo) / (AxisX.Hi - AxisX.Lo));
+
+            //坐标轴位置：未设置时在边上
+            float xAt = double.IsNaN(AxisX.Position) ? bottom : mapY(AxisX.OnRight && hasRight ? AxisRight : AxisLeft, AxisX.Position);
+            float leftAt = double.IsNaN(AxisLeft.Position) ? left : mapX(AxisLeft.Position);
+            float rightAt = double.IsNaN(AxisRight.Position) ? right : mapX(AxisRight.Position);
             var bmp = new Bitmap(w, h);
             using (Graphics g = Graphics.FromImage(bmp))
             {
-                g.Clear(Color.White);
+                g.Clear(OuterColor);
+                using (var b = new SolidBrush(InnerColor))
+                {
+                    g.FillRectangle(b, left, top, right - left, bottom - top);
+                }
+
                 g.SmoothingMode = SmoothingMode.None;
 
-                //坐标轴
-                g.DrawLine(Pens.Black, left, bottom, right, bottom);
-                g.DrawLine(Pens.Black, left, top, left, bottom);
+                //横轴与刻度
+                Font font = AxisX.TickFont ?? Font;
+                using (var pen = new Pen(Color.Black, AxisX.Width))
+                {
+                    g.DrawLine(pen, left, xAt, right, xAt);
+                    for (int i = 0; i <= TickCount(AxisX); i++)
+                    {
+                        float px = mapX(AxisX.TickStart + i * AxisX.TickStep);
+                        if (AxisX.Grid)
+                        {
+                            g.DrawLine(Pens.LightGray, px, top, px, bottom);
+                        }
+
+                        g.DrawLine(pen, px, xAt, px, xAt + 5);
+                        if (AxisX.ShowValues)
+                        {
+                            string t = TickText(AxisX, i);
+                            SizeF sz = g.MeasureString(t, font);
+                            g.DrawString(t, font, Brushes.Black, px - sz.Width / 2, xAt + 7);
+                        }
+                    }
+                }
+
+                if (AxisX.Name != null)
+                {
+                    Font nf = AxisX.NameFont ?? Font;
+                    SizeF sz = g.MeasureString(AxisX.Name, nf);
+                    g.DrawString(AxisX.Name, nf, Brushes.Black, (left + right - sz.Width) / 2, xAt + 27);
+                }
+
+                DrawYAxis(g, AxisLeft, leftAt, left, right, top, bottom, true);
                 if (hasRight)
                 {
-                    g.DrawLine(Pens.Black, right, top, right, bottom);
+                    DrawYAxis(g, AxisRight, rightAt, left, right, top, bottom, false);
                 }
 
-                //横轴刻度
-                int digits = Math.Max(0, -(int)Math.Floor(Math.Log10(xs)));
-                int n = (int)Math.Round((x1 - x0) / xs);
-                for (int i = 0; i <= n; i++)
-                {
-                    float px = (float)(left + (right - left) * (double)i / n);
-                    string t = (Math.Round(x0 + i * xs, digits) + 0d).ToString();
-                    SizeF sz = g.MeasureString(t, Font);
-                    g.DrawLine(Pens.Black, px, bottom, px, bottom + 5);
-                    g.DrawString(t, Font, Brushes.Black, px - sz.Width / 2, bottom + 7);
-                }
-
-                DrawYTicks(g, left, top, bottom, l0, l1, ls, true);
-                if (hasRight)
-                {
-                    DrawYTicks(g, right, top, bottom, r0, r1, rs, false);
-                }
-
-                //坐标轴名称
-                if (AxisXName != null)
-                {
-                    SizeF sz = g.MeasureString(AxisXName, Font);
-                    g.DrawString(AxisXName, Font, Brushes.Black, (left + right - sz.Width) / 2, bottom + 27);
-                }
-
-                if (AxisLeftName != null)
-                {
-                    SizeF sz = g.MeasureString(AxisLeftName, Font);
-                    g.DrawString(AxisLeftName, Font, Brushes.Black, left - sz.Width / 2, top - 10 - sz.Height);
-                }
-
-                if (hasRight && AxisRightName != null)
-                {
-                    SizeF sz = g.MeasureString(AxisRightName, Font);
-                    g.DrawString(AxisRightName, Font, Brushes.Black, right - sz.Width / 2, top - 10 - sz.Height);
-                }
-
-                //曲线
+                //曲线与点，裁剪在绘图区内
+                g.SetClip(new Rectangle(left, top, right - left + 1, bottom - top + 1));
                 foreach (ClassDraw c in Obj)
                 {
-                    if (!c.IsShowLine)
-                    {
-                        continue;
-                    }
-
-                    double y0 = c.IsLeftAxis ? l0 : r0;
-                    double y1 = c.IsLeftAxis ? l1 : r1;
+                    AxisSetting ay = c.IsLeftAxis ? AxisLeft : AxisRight;
                     var p = new PointF[c.x.Length];
                     for (int i = 0; i < p.Length; i++)
                     {
-                        p[i].X = (float)(left + (right - left) * (c.x[i] - x0) / (x1 - x0));
-                        p[i].Y = (float)(bottom - (bottom - top) * (c.y[i] - y0) / (y1 - y0));
+                        p[i].X = mapX(c.x[i]);
+                        p[i].Y = mapY(ay, c.y[i]);
                     }
 
-                    for (int i = 1; i < p.Length; i++)
+                    for (int i = 1; i < p.Length && c.IsShowLine; i++)
                     {
                         g.DrawLine(c.LineColor, p[i - 1], p[i]);
+                    }
+
+                    //方形点，与上一个画出的点距离小于PointSpace时不画
+                    PointF last = new PointF(float.NaN, float.NaN);
+                    for (int i = 0; i < p.Length && c.IsShowPoint; i++)
+                    {
+                        double d = Math.Sqrt((p[i].X - last.X) * (p[i].X - last.X) + (p[i].Y - last.Y) * (p[i].Y - last.Y));
+                        if (d < c.PointSpace)
+                        {
+                            continue;
+                        }
+
+                        var r = new RectangleF(p[i].X - c.PointSize / 2f, p[i].Y - c.PointSize / 2f, c.PointSize, c.PointSize);
+                        if (c.PointIsFill)
+                        {
+                            g.FillRectangle(c.PointBrush, r);
+                        }
+                        else
+                        {
+                            g.DrawRectangle(c.PointPen, r.X, r.Y, r.Width, r.Height);
+                        }
+
+                        last = p[i];
                     }
                 }
             }

@@ -73,6 +73,57 @@ namespace plugin.Tests
         }
 
         [Fact]
+        public void MenuSetsTheLeftAxisEndsPointsGridAndSavesThePicture()
+        {
+            var c = new Calculator();
+            c.Run("x=[0,1,2,3,4]", "y=[0,1,4,9,16]", "plot(x,y)");
+            var f = Shown(c);
+            Color line = f.Obj[0].LineColor.Color;
+            int bottom = f.PictureBox_Plot.Height - 50;
+            int top = Rows((Bitmap)f.PictureBox_Plot.Image, line)[0];
+
+            // 左纵轴 → 刻度 → 最大值 = 40: y = 16 now reaches under half the height.
+            Assert.True(f.SetAxisNumber(f.AxisLeft, "最大值", "40"));
+            int fixedTop = Rows((Bitmap)f.PictureBox_Plot.Image, line)[0];
+            Assert.True(fixedTop > (40 + bottom) / 2, $"curve top {top} -> {fixedTop}");
+            Assert.Equal(10, f.AxisLeft.TickStep);
+
+            f.网格ToolStripMenuItem1.PerformClick();
+            f.Obj[0].PointIsFill = true;
+            f.曲线ToolStripMenuItem.PerformClick();
+            var b = (Bitmap)f.PictureBox_Plot.Image;
+            Assert.True(Rows(b, Color.LightGray)[0] >= 0);
+            Assert.True(Rows(b, ((SolidBrush)f.Obj[0].PointBrush).Color)[0] >= 0);
+
+            Assert.True(f.SetPlotSize("300,200"));
+            Application.DoEvents();
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "plot_test.png");
+            f.SavePicture(file);
+            using (var saved = new Bitmap(file))
+            {
+                Assert.Equal(new Size(300, 200), saved.Size);
+            }
+
+            f.重置ToolStripMenuItem.PerformClick();
+            Assert.Equal(20, f.AxisLeft.Hi);
+            f.Close();
+        }
+
+        [Fact]
+        public void MenuAnswersThatAreNotNumbersChangeNothing()
+        {
+            var c = new Calculator();
+            c.Run("x=[0,1,2,3,4]", "y=[0,1,4,9,16]", "plot(x,y)");
+            var f = Shown(c);
+            Image before = f.PictureBox_Plot.Image;
+            Assert.False(f.SetAxisNumber(f.AxisLeft, "最大值", "abc"));
+            Assert.False(f.SetAxisNumber(f.AxisX, "间距", "0"));
+            Assert.False(f.SetPlotSize("300"));
+            Assert.Same(before, f.PictureBox_Plot.Image);
+            f.Close();
+        }
+
+        [Fact]
         public void PlotArgumentErrors()
         {
             var c = new Calculator();
