@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Microsoft.VisualBasic.CompilerServices;
 using plugin.My;
 
 namespace plugin
@@ -48,6 +49,64 @@ namespace plugin
             BitTemp = new Bitmap(BitTemp, size);
             PictureBox_obj.Size = size;
             PictureBox_obj.Image = BitTemp;
+        }
+
+        //上移：选中行与上一行交换x、y，序号不变，选中随该点上移；第一行不动
+        private void 上移ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            int index = this.ListView_data.SelectedItems[0].Index;
+            if (index > 0)
+            {
+                ListViewItem item = this.ListView_data.Items[index];
+                ListViewItem up = this.ListView_data.Items[index - 1];
+                string x = up.SubItems[1].Text;
+                string y = up.SubItems[2].Text;
+                up.SubItems[1].Text = item.SubItems[1].Text;
+                up.SubItems[2].Text = item.SubItems[2].Text;
+                item.SubItems[1].Text = x;
+                item.SubItems[2].Text = y;
+                item.Selected = false;
+                up.Selected = true;
+            }
+        }
+
+        //文字为"折线"时绘制曲线用DrawCurve，为"曲线"时用DrawLines；切换后有两点以上即重画
+        private void 折线ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (Operators.CompareString(this.折线ToolStripMenuItem.Text, "折线", false) == 0)
+            {
+                this.折线ToolStripMenuItem.Text = "曲线";
+            }
+            else
+            {
+                this.折线ToolStripMenuItem.Text = "折线";
+            }
+            if (this.ListView_data.Items.Count > 1)
+            {
+                this.绘制曲线ToolStripMenuItem_Click(null, null);
+            }
+        }
+
+        //区域取值：在起点、终点之间的区域内逐列(从左到右)在原图中自上而下找第一个拾取颜色的像素，按取点加入列表
+        private void ToolStripMenuItem16_Click(object sender, EventArgs e)
+        {
+            int color = this.Label_Color.BackColor.ToArgb();
+            int y1 = Math.Min(this.Color_y, this.Color_y2);
+            int y2 = Math.Max(this.Color_y, this.Color_y2);
+            for (this.Search_X = Math.Min(this.Color_x, this.Color_x2); this.Search_X <= Math.Max(this.Color_x, this.Color_x2); this.Search_X++)
+            {
+                for (int y = y1; y <= y2; y++)
+                {
+                    if (this.BitTemp3.GetPixel(this.Search_X, y).ToArgb() == color)
+                    {
+                        this.NumericUpDown_x3.Value = this.Search_X;
+                        this.NumericUpDown_y3.Value = y;
+                        this.取点ToolStripMenuItem_Click(null, null);
+                        break;
+                    }
+                }
+            }
+            this.Search_X = -1;
         }
     }
 }

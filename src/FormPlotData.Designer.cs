@@ -133,6 +133,7 @@ namespace plugin
             ToolStripMenuItem16.Name = "ToolStripMenuItem16";
             ToolStripMenuItem16.Text = "区域取值";
             ToolStripMenuItem16.Enabled = false;
+            ToolStripMenuItem16.Click += ToolStripMenuItem16_Click;
             颜色拾取ToolStripMenuItem.Name = "颜色拾取ToolStripMenuItem";
             颜色拾取ToolStripMenuItem.Text = "颜色拾取";
             颜色拾取ToolStripMenuItem.Click += 颜色拾取ToolStripMenuItem_Click;
@@ -165,6 +166,7 @@ namespace plugin
             ToolStripMenuItem11.Click += ToolStripMenuItem11_Click;
             上移ToolStripMenuItem.Name = "上移ToolStripMenuItem";
             上移ToolStripMenuItem.Text = "上移";
+            上移ToolStripMenuItem.Click += 上移ToolStripMenuItem_Click;
             移除ToolStripMenuItem.Name = "移除ToolStripMenuItem";
             移除ToolStripMenuItem.Text = "移除";
             移除ToolStripMenuItem.Click += 移除ToolStripMenuItem_Click;
@@ -176,6 +178,7 @@ namespace plugin
             绘制曲线ToolStripMenuItem.Click += 绘制曲线ToolStripMenuItem_Click;
             折线ToolStripMenuItem.Name = "折线ToolStripMenuItem";
             折线ToolStripMenuItem.Text = "折线";
+            折线ToolStripMenuItem.Click += 折线ToolStripMenuItem_Click;
             获取数据ToolStripMenuItem.DropDownItems.AddRange(new global::System.Windows.Forms.ToolStripItem[] { 像素值ToolStripMenuItem, 参照值ToolStripMenuItem });
             获取数据ToolStripMenuItem.Name = "获取数据ToolStripMenuItem";
             获取数据ToolStripMenuItem.Text = "获取数据";

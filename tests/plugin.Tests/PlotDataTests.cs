@@ -44,6 +44,89 @@ namespace plugin.Tests
             Assert.Contains("无法打开图片", c.Run("plotdata(" + file + ".txt)"));
         }
 
+        // a white picture with a blue line from (20,180) to (260,30)
+        static FormPlotData Open()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "plotdata_line.png");
+            using (var bit = new Bitmap(300, 200))
+            using (var g = Graphics.FromImage(bit))
+            {
+                g.Clear(Color.White);
+                g.DrawLine(Pens.Blue, 20, 180, 260, 30);
+                bit.Save(file, ImageFormat.Png);
+            }
+            new Calculator().Run("plotdata(" + file + ")");
+            return Application.OpenForms.OfType<FormPlotData>().Last();
+        }
+
+        static void Click(FormPlotData f, ToolStripMenuItem item, int x, int y)
+        {
+            f.NumericUpDown_x3.Value = x;
+            f.NumericUpDown_y3.Value = y;
+            item.PerformClick();
+        }
+
+        [Fact]
+        public void RegionTakesOnePointAColumnOfThePickedColour()
+        {
+            FormPlotData f = Open();
+            try
+            {
+                f.Label_Color.BackColor = Color.Blue;
+                f.取值区域ToolStripMenuItem.PerformClick();
+                Click(f, f.起点ToolStripMenuItem, 280, 190);
+                Click(f, f.终点ToolStripMenuItem, 10, 10);
+                f.ToolStripMenuItem16.PerformClick();
+                var rows = f.ListView_data.Items.Cast<ListViewItem>().ToList();
+                Assert.Equal(241, rows.Count);
+                Assert.Equal(new[] { "0", "20", "180" }, rows[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+                Assert.Equal(new[] { "240", "260", "30" }, rows[240].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+                Assert.InRange(int.Parse(rows[120].SubItems[2].Text), 104, 106); // x=140, y=105 on the line
+                Assert.Equal(-1, f.Search_X);
+
+                f.ListView_data.Items.Clear(); // a colour the region does not hold adds nothing
+                f.Label_Color.BackColor = Color.Red;
+                f.ToolStripMenuItem16.PerformClick();
+                Assert.Empty(f.ListView_data.Items);
+            }
+            finally
+            {
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void MoveUpSwapsRowsAndPolylineSwitchesTheCurve()
+        {
+            FormPlotData f = Open();
+            try
+            {
+                Click(f, f.取点ToolStripMenuItem, 20, 180);
+                Click(f, f.取点ToolStripMenuItem, 150, 30);
+                Click(f, f.取点ToolStripMenuItem, 280, 180);
+                f.ListView_data.Items[2].Selected = false;
+                f.ListView_data.Items[1].Selected = true;
+                f.上移ToolStripMenuItem.PerformClick();
+                var rows = f.ListView_data.Items.Cast<ListViewItem>().Select(r => r.Text + "," + r.SubItems[1].Text + "," + r.SubItems[2].Text);
+                Assert.Equal(new[] { "0,150,30", "1,20,180", "2,280,180" }, rows);
+                Assert.Equal(0, f.ListView_data.SelectedItems.Cast<ListViewItem>().Single().Index);
+                f.上移ToolStripMenuItem.PerformClick();
+                Assert.Equal(new[] { "0,150,30", "1,20,180", "2,280,180" }, rows);
+
+                // 折线 -> 曲线: DrawLines, so the middle of the segment (150,30)-(20,180) is drawn
+                f.折线ToolStripMenuItem.PerformClick();
+                Assert.Equal("曲线", f.折线ToolStripMenuItem.Text);
+                Assert.Equal(Color.Blue.ToArgb(), f.BitTemp2.GetPixel(85, 105).ToArgb());
+                f.折线ToolStripMenuItem.PerformClick();
+                Assert.Equal("折线", f.折线ToolStripMenuItem.Text);
+                Assert.NotEqual(Color.Blue.ToArgb(), f.BitTemp2.GetPixel(85, 105).ToArgb());
+            }
+            finally
+            {
+                f.Close();
+            }
+        }
+
         [Fact]
         public void SaveAsExcelFileWritesOneSheetPerMatrix()
         {
