@@ -118,11 +118,12 @@ namespace plugin
             }
         }
 
-        //按菜单项设置坐标轴的数值并重绘；回答不是数(或取消)时不改变，返回false
+        //按菜单项设置坐标轴的数值并重绘；回答不是数(或取消)、间距厚度条数不为正时不改变，返回false
         public bool SetAxisNumber(AxisSetting a, string item, string answer)
         {
             double v;
-            if (!double.TryParse(answer, out v))
+            bool positive = item == "间距" || item == "厚度" || item == "刻度线条数";
+            if (!double.TryParse(answer, out v) || positive && v <= 0d)
             {
                 return false;
             }
@@ -130,27 +131,14 @@ namespace plugin
             switch (item)
             {
                 case "间距":
+                    a.Step = v;
+                    a.Count = 0;
+                    break;
                 case "厚度":
+                    a.Width = (float)v;
+                    break;
                 case "刻度线条数":
-                    if (v <= 0d)
-                    {
-                        return false;
-                    }
-
-                    if (item == "间距")
-                    {
-                        a.Step = v;
-                        a.Count = 0;
-                    }
-                    else if (item == "厚度")
-                    {
-                        a.Width = (float)v;
-                    }
-                    else
-                    {
-                        a.Count = (int)Math.Ceiling(v);
-                    }
-
+                    a.Count = (int)Math.Ceiling(v);
                     break;
                 case "起始":
                     a.Start = v;
