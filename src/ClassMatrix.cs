@@ -545,6 +545,7 @@ public partial class ClassMatrix
             {
                 A[i1, i2] = A[i1, VarNumber];
             }
+            Index1[i2] = Index1[VarNumber];
             VarNumber = VarNumber - 1;
         }
 
@@ -593,17 +594,17 @@ public partial class ClassMatrix
         Index2 = new int[(i5 + 1)];
         i2 = 0;
         i = 0;
-        // The columns are split into Index, which gets i4 entries, and Index2, which gets i5 + 1
-        // entries. Flagged columns and columns with fewer than two nonzeros are preferred for
-        // Index.
+        // The columns are split into Index, which gets i4 + 1 entries, and Index2, which gets
+        // i5 + 1 entries. Flagged columns and columns with fewer than two nonzeros are preferred
+        // for Index.
         for (i1 = 0; i1 <= VarNumber; i1++)
         {
-            if (i2 >= i4)
+            if (i2 > i4)
             {
                 Index2[i] = i1;
                 i = i + 1;
             }
-            else if (i >= i5)
+            else if (i > i5)
             {
                 Index[i2] = i1;
                 i2 = i2 + 1;

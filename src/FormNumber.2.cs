@@ -178,11 +178,13 @@ namespace plugin
 			}
 			try
 			{
-				// An unreadable loop count leaves it at 0.
+				// An unreadable loop count stops the fit with a message.
 				loopCount = checked((int) Math.Round(Conversions.ToDouble(LoopSum)));
 			}
 			catch (Exception)
 			{
+				DispContant("第8个参数有误");
+				return;
 			}
 			try
 			{
@@ -240,13 +242,13 @@ namespace plugin
 			double[] minSpeed = new double[count];
 			double[] upper = new double[count];
 			double[] lower = new double[count];
-			// The same boundValue is carried through all four reads, so an unreadable bound reuses
-			// the previous bound's number.
-			if (!ReadBounds(MaxSpeed, maxSpeed, ref boundValue, "第14个参数有误"))
+			// An unreadable bound stops the fit with its message. Only the type 0 script reads the
+			// speed limits, so type 1 leaves them at 0.
+			if (Tyep_ == 0 && !ReadBounds(MaxSpeed, maxSpeed, ref boundValue, "第14个参数有误"))
 			{
 				return;
 			}
-			if (!ReadBounds(MinSpeed, minSpeed, ref boundValue, "第15个参数有误"))
+			if (Tyep_ == 0 && !ReadBounds(MinSpeed, minSpeed, ref boundValue, "第15个参数有误"))
 			{
 				return;
 			}
@@ -370,8 +372,8 @@ namespace plugin
 		}
 
 		/// <summary>
-		/// Returns false only when a matrix argument has the wrong element count; a non-matrix
-		/// argument fills every entry with its number.
+		/// Returns false when a matrix argument has the wrong element count or a non-matrix
+		/// argument is not a number; a number fills every entry.
 		/// </summary>
 		private bool ReadBounds(string argument, double[] target, ref double value, string errorMessage)
 		{
@@ -384,6 +386,8 @@ namespace plugin
 				}
 				catch (Exception)
 				{
+					DispContant(errorMessage);
+					return false;
 				}
 				for (int i = 0; i < target.Length; i++)
 				{

@@ -105,7 +105,9 @@ namespace plugin
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
+                DispContant("第5个参数有误");
                 ProjectData.ClearProjectError();
+                return;
             }
             try
             {
@@ -179,6 +181,12 @@ namespace plugin
                 {
                     ProjectData.SetProjectError(ex);
                     ProjectData.ClearProjectError();
+                    // Only the type 0 script reads the speed limits.
+                    if (Tyep_ == 0)
+                    {
+                        DispContant("第11个参数有误");
+                        return;
+                    }
                 }
                 for (j = 0; j <= Pn; j++)
                     u[j] = tv;
@@ -215,6 +223,11 @@ namespace plugin
                 {
                     ProjectData.SetProjectError(ex);
                     ProjectData.ClearProjectError();
+                    if (Tyep_ == 0)
+                    {
+                        DispContant("第12个参数有误");
+                        return;
+                    }
                 }
                 for (j = 0; j <= Pn; j++)
                     v[j] = tv;
@@ -250,7 +263,9 @@ namespace plugin
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
+                    DispContant("参数上限值有误");
                     ProjectData.ClearProjectError();
+                    return;
                 }
                 for (j = 0; j <= Pn; j++)
                     Maxx2[j] = tv;
@@ -286,7 +301,9 @@ namespace plugin
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
+                    DispContant("参数下限值有误");
                     ProjectData.ClearProjectError();
+                    return;
                 }
                 for (j = 0; j <= Pn; j++)
                     Minx2[j] = tv;

@@ -141,7 +141,8 @@ namespace plugin
 		/// <summary>
 		/// MouseShow selects the cursor behaviour: 1 draws a crosshair, 2 draws a region rectangle,
 		/// 3 samples a pixel colour, 0 only leaves the image untouched. Each redraw starts from a
-		/// fresh copy of BitTemp2, so earlier lines never pile up.
+		/// fresh copy of BitTemp2, so earlier lines never pile up; the copy it replaces and the
+		/// Graphics are disposed.
 		/// </summary>
 		private void PictureBox_obj_MouseMove(object sender, MouseEventArgs e)
 		{
@@ -150,8 +151,9 @@ namespace plugin
 			{
 				this.NumericUpDown_x3.Value = e.X;
 				this.NumericUpDown_y3.Value = e.Y;
+				using Bitmap shown = this.BitTemp;
 				this.BitTemp = new Bitmap(this.BitTemp2);
-				Graphics graphics = Graphics.FromImage(this.BitTemp);
+				using Graphics graphics = Graphics.FromImage(this.BitTemp);
 				graphics.DrawLine(Pens.Red, 0, e.Y, this.PictureBox_obj.Width, e.Y);
 				graphics.DrawLine(Pens.Red, e.X, 0, e.X, this.PictureBox_obj.Height);
 				this.PictureBox_obj.Image = this.BitTemp;
@@ -171,8 +173,9 @@ namespace plugin
 						bool flag4 = this.Color_x2 == -1;
 						if (flag4)
 						{
+							using Bitmap shown = this.BitTemp;
 							this.BitTemp = new Bitmap(this.BitTemp2);
-							Graphics graphics2 = Graphics.FromImage(this.BitTemp);
+							using Graphics graphics2 = Graphics.FromImage(this.BitTemp);
 							graphics2.DrawLine(Pens.Red, this.Color_x, this.Color_y, e.X, this.Color_y);
 							graphics2.DrawLine(Pens.Red, this.Color_x, e.Y, e.X, e.Y);
 							graphics2.DrawLine(Pens.Red, e.X, this.Color_y, e.X, e.Y);
@@ -190,8 +193,9 @@ namespace plugin
 						bool flag5 = this.Color_x2 != -1;
 						if (flag5)
 						{
+							using Bitmap shown = this.BitTemp;
 							this.BitTemp = new Bitmap(this.BitTemp2);
-							Graphics graphics3 = Graphics.FromImage(this.BitTemp);
+							using Graphics graphics3 = Graphics.FromImage(this.BitTemp);
 							graphics3.DrawLine(Pens.Red, this.Color_x2, this.Color_y2, e.X, this.Color_y2);
 							graphics3.DrawLine(Pens.Red, this.Color_x2, e.Y, e.X, e.Y);
 							graphics3.DrawLine(Pens.Red, e.X, this.Color_y2, e.X, e.Y);
@@ -200,8 +204,9 @@ namespace plugin
 						}
 						else
 						{
+							using Bitmap shown = this.BitTemp;
 							this.BitTemp = new Bitmap(this.BitTemp2);
-							Graphics graphics4 = Graphics.FromImage(this.BitTemp);
+							using Graphics graphics4 = Graphics.FromImage(this.BitTemp);
 							graphics4.DrawLine(Pens.Red, 0, e.Y, this.PictureBox_obj.Width, e.Y);
 							graphics4.DrawLine(Pens.Red, e.X, 0, e.X, this.PictureBox_obj.Height);
 							this.PictureBox_obj.Image = this.BitTemp;
@@ -317,13 +322,13 @@ namespace plugin
 			bool flag = num > 1;
 			checked
 			{
+				for (int i = num - 1; i >= 0; i += -1)
+				{
+					array[i].X = Conversions.ToInteger(this.ListView_data.Items[i].SubItems[1].Text);
+					array[i].Y = Conversions.ToInteger(this.ListView_data.Items[i].SubItems[2].Text);
+				}
 				if (flag)
 				{
-					for (int i = num - 1; i >= 0; i += -1)
-					{
-						array[i].X = Conversions.ToInteger(this.ListView_data.Items[i].SubItems[1].Text);
-						array[i].Y = Conversions.ToInteger(this.ListView_data.Items[i].SubItems[2].Text);
-					}
 					object left = this.折线ToolStripMenuItem.Text;
 					// When the menu text is "折线", DrawCurve (a smoothed spline) is used; any other
 					// text draws straight segments.
@@ -394,6 +399,7 @@ namespace plugin
 						if (flag3)
 						{
 							this.ListView_data.SelectedItems[0].SubItems[1].Text = x.ToString();
+							this.DrawLine(ref x, ref y); // the curve again, through the stored point
 						}
 						this.ListView_data.Focus();
 					}
@@ -499,6 +505,7 @@ namespace plugin
 						if (flag3)
 						{
 							this.ListView_data.SelectedItems[0].SubItems[2].Text = y.ToString();
+							this.DrawLine(ref x, ref y); // the curve again, through the stored point
 						}
 						this.ListView_data.Focus();
 					}
@@ -525,7 +532,7 @@ namespace plugin
 			double offsetX = 0.0;
 			double scaleY = 0.0;
 			double offsetY = 0.0;
-			SaveFileDialog saveFileDialog = new SaveFileDialog();
+			using SaveFileDialog saveFileDialog = new SaveFileDialog();
 			saveFileDialog.Filter = "*.txt|*.txt|*.xls|*.xls";
 			string[] array = new string[12];
 			array[0] = "ExportData_";

@@ -85,7 +85,14 @@ namespace plugin.Tests
             Assert.Contains("第2、6个参数不对应", c.Run("r=nlinfit2(f,p,xn,y,xd,a3,5,5,1e-12,2.05,2.05,0.7,,1,-1,10,-10)"));
             Assert.Contains("第2、3个参数不对应", c.Run("r=nlinsolvepso3(e,n,a3,5,5,1e-14,2.05,2.05,0.7,,1,-1,10,-10)"));
             Assert.Contains("第2、6个参数不对应", c.Run("r=nlinfitde(f,p,xn,y,xd,a3,5,5,1e-12,0.6,10,-10)"));
+            // An empty speed or bound stops the search; type 1 does not read the speeds.
+            Assert.Contains("第12个参数有误", c.Run("r=nlinsolvepso3(e,n,0,5,5,1e-14,2.05,2.05,0.7,,1,,10,-10)"));
+            Assert.Contains("参数上限值有误", c.Run("r=nlinsolvepso3(e,n,0,5,5,1e-14,2.05,2.05,0.7,,1,-1,,-10)"));
+            Assert.Contains("参数上限有误", c.Run("r=nlinfitpso3(f,p,xn,y,xd,1,5,5,1e-12,2.05,2.05,0.7,,1,-1,,-10)"));
             Assert.Equal(-1, c.Form.GetMathIndex("r"));
+            c.Run("s=nlinsolve(e,n,0,5,5,1e-14,,,,,,,10,-10)", "t=nlinfit2(f,p,xn,y,xd,1,5,5,1e-12,,,,,,,10,-10)");
+            Assert.Equal(2, c.M("s").Length);
+            Assert.Equal(2, c.M("t").Length);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -27,6 +28,15 @@ namespace plugin.Tests
                 Assert.Equal(new Size(200, 100), f.BitTemp3.Size);
                 Assert.Equal(new Size(200, 100), f.PictureBox_obj.Size);
                 Assert.Same(f.BitTemp, f.PictureBox_obj.Image);
+
+                // a crosshair move shows a new copy and disposes the one it replaces
+                Bitmap shown = f.BitTemp;
+                f.MouseShow = 1U;
+                typeof(Control).GetMethod("OnMouseMove", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(f.PictureBox_obj, new object[] { new MouseEventArgs(MouseButtons.None, 0, 50, 40, 0) });
+                Assert.Same(f.BitTemp, f.PictureBox_obj.Image);
+                Assert.Equal(Color.Red.ToArgb(), f.BitTemp.GetPixel(50, 10).ToArgb());
+                Assert.Throws<ArgumentException>(() => shown.Width);
 
                 f.ToolStripMenuItem5.PerformClick(); // 110%
                 Assert.Equal(new Size(220, 110), f.BitTemp3.Size);
