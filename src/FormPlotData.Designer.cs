@@ -412,10 +412,10 @@ namespace plugin
         public uint MouseShow = 0U;
 
         //取值区域的起点、终点，-1 为未设置
-        public int Color_x = -1;
-        public int Color_y = -1;
-        public int Color_x2 = -1;
-        public int Color_y2 = -1;
+        public int Start_x = -1;
+        public int Start_y = -1;
+        public int End_x = -1;
+        public int End_y = -1;
         public int Search_X = -1;
 
         //曲线

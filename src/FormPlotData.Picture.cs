@@ -91,9 +91,9 @@ namespace plugin
         private void ToolStripMenuItem16_Click(object sender, EventArgs e)
         {
             int color = this.Label_Color.BackColor.ToArgb();
-            int y1 = Math.Min(this.Color_y, this.Color_y2);
-            int y2 = Math.Max(this.Color_y, this.Color_y2);
-            for (this.Search_X = Math.Min(this.Color_x, this.Color_x2); this.Search_X <= Math.Max(this.Color_x, this.Color_x2); this.Search_X++)
+            int y1 = Math.Min(this.Start_y, this.End_y);
+            int y2 = Math.Max(this.Start_y, this.End_y);
+            for (this.Search_X = Math.Min(this.Start_x, this.End_x); this.Search_X <= Math.Max(this.Start_x, this.End_x); this.Search_X++)
             {
                 for (int y = y1; y <= y2; y++)
                 {

@@ -21,12 +21,12 @@ namespace plugin
 		/// </summary>
 		private void PictureBox_obj_SizeChanged(object sender, EventArgs e)
 		{
-			this.NumericUpDown_x1.Maximum = new decimal(this.PictureBox_obj.Width);
-			this.NumericUpDown_x2.Maximum = new decimal(this.PictureBox_obj.Width);
-			this.NumericUpDown_y1.Maximum = new decimal(this.PictureBox_obj.Height);
-			this.NumericUpDown_y2.Maximum = new decimal(this.PictureBox_obj.Height);
-			this.NumericUpDown_x3.Maximum = new decimal(this.PictureBox_obj.Width);
-			this.NumericUpDown_y3.Maximum = new decimal(this.PictureBox_obj.Height);
+			this.NumericUpDown_x1.Maximum = this.PictureBox_obj.Width;
+			this.NumericUpDown_x2.Maximum = this.PictureBox_obj.Width;
+			this.NumericUpDown_y1.Maximum = this.PictureBox_obj.Height;
+			this.NumericUpDown_y2.Maximum = this.PictureBox_obj.Height;
+			this.NumericUpDown_x3.Maximum = this.PictureBox_obj.Width;
+			this.NumericUpDown_y3.Maximum = this.PictureBox_obj.Height;
 			Application.DoEvents();
 		}
 
@@ -36,16 +36,14 @@ namespace plugin
 		/// </summary>
 		private void ContextMenuStrip2_Opening(object sender, CancelEventArgs e)
 		{
-			bool flag = this.ListView_data.Items.Count == 0;
-			if (flag)
+			if (this.ListView_data.Items.Count == 0)
 			{
 				this.ContextMenuStrip2.Enabled = false;
 			}
 			else
 			{
 				this.ContextMenuStrip2.Enabled = true;
-				bool flag2 = this.ListView_data.SelectedItems.Count == 1;
-				if (flag2)
+				if (this.ListView_data.SelectedItems.Count == 1)
 				{
 					this.上移ToolStripMenuItem.Enabled = true;
 				}
@@ -53,8 +51,7 @@ namespace plugin
 				{
 					this.上移ToolStripMenuItem.Enabled = false;
 				}
-				bool flag3 = this.ListView_data.Items.Count > 1;
-				if (flag3)
+				if (this.ListView_data.Items.Count > 1)
 				{
 					this.绘制曲线ToolStripMenuItem.Enabled = true;
 				}
@@ -62,8 +59,7 @@ namespace plugin
 				{
 					this.绘制曲线ToolStripMenuItem.Enabled = false;
 				}
-				bool flag4 = this.ListView_data.Items.Count == 0;
-				if (flag4)
+				if (this.ListView_data.Items.Count == 0)
 				{
 					this.获取数据ToolStripMenuItem.Enabled = false;
 				}
@@ -121,9 +117,7 @@ namespace plugin
 		/// </summary>
 		private void 启用ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			object left = this.启用ToolStripMenuItem.Text;
-			bool flag = Operators.CompareString((string)left, "关闭", false) == 0;
-			if (flag)
+			if (Operators.CompareString(this.启用ToolStripMenuItem.Text, "关闭", false) == 0)
 			{
 				this.启用ToolStripMenuItem.Text = "开启";
 				this.MouseShow = 0U;
@@ -146,8 +140,7 @@ namespace plugin
 		/// </summary>
 		private void PictureBox_obj_MouseMove(object sender, MouseEventArgs e)
 		{
-			bool flag = this.MouseShow == 1U;
-			if (flag)
+			if (this.MouseShow == 1U)
 			{
 				this.NumericUpDown_x3.Value = e.X;
 				this.NumericUpDown_y3.Value = e.Y;
@@ -160,26 +153,23 @@ namespace plugin
 			}
 			else
 			{
-				bool flag2 = this.MouseShow == 2U;
-				if (flag2)
+				if (this.MouseShow == 2U)
 				{
 					this.NumericUpDown_x3.Value = e.X;
 					this.NumericUpDown_y3.Value = e.Y;
-					// Color_x or Color_x2 equal to -1 means that corner is not set yet. With only
+					// Start_x or End_x equal to -1 means that corner is not set yet. With only
 					// the start set, the rectangle runs from the start to the cursor.
-					bool flag3 = this.Color_x != -1;
-					if (flag3)
+					if (this.Start_x != -1)
 					{
-						bool flag4 = this.Color_x2 == -1;
-						if (flag4)
+						if (this.End_x == -1)
 						{
 							using Bitmap shown = this.BitTemp;
 							this.BitTemp = new Bitmap(this.BitTemp2);
 							using Graphics graphics2 = Graphics.FromImage(this.BitTemp);
-							graphics2.DrawLine(Pens.Red, this.Color_x, this.Color_y, e.X, this.Color_y);
-							graphics2.DrawLine(Pens.Red, this.Color_x, e.Y, e.X, e.Y);
-							graphics2.DrawLine(Pens.Red, e.X, this.Color_y, e.X, e.Y);
-							graphics2.DrawLine(Pens.Red, this.Color_x, this.Color_y, this.Color_x, e.Y);
+							graphics2.DrawLine(Pens.Red, this.Start_x, this.Start_y, e.X, this.Start_y);
+							graphics2.DrawLine(Pens.Red, this.Start_x, e.Y, e.X, e.Y);
+							graphics2.DrawLine(Pens.Red, e.X, this.Start_y, e.X, e.Y);
+							graphics2.DrawLine(Pens.Red, this.Start_x, this.Start_y, this.Start_x, e.Y);
 							this.PictureBox_obj.Image = this.BitTemp;
 							// When both corners are set, nothing is redrawn here and the last
 							// picture stays.
@@ -190,16 +180,15 @@ namespace plugin
 					{
 						// With only the end corner set, the rectangle is anchored at the end; with
 						// neither set, a plain crosshair is shown.
-						bool flag5 = this.Color_x2 != -1;
-						if (flag5)
+						if (this.End_x != -1)
 						{
 							using Bitmap shown = this.BitTemp;
 							this.BitTemp = new Bitmap(this.BitTemp2);
 							using Graphics graphics3 = Graphics.FromImage(this.BitTemp);
-							graphics3.DrawLine(Pens.Red, this.Color_x2, this.Color_y2, e.X, this.Color_y2);
-							graphics3.DrawLine(Pens.Red, this.Color_x2, e.Y, e.X, e.Y);
-							graphics3.DrawLine(Pens.Red, e.X, this.Color_y2, e.X, e.Y);
-							graphics3.DrawLine(Pens.Red, this.Color_x2, this.Color_y2, this.Color_x2, e.Y);
+							graphics3.DrawLine(Pens.Red, this.End_x, this.End_y, e.X, this.End_y);
+							graphics3.DrawLine(Pens.Red, this.End_x, e.Y, e.X, e.Y);
+							graphics3.DrawLine(Pens.Red, e.X, this.End_y, e.X, e.Y);
+							graphics3.DrawLine(Pens.Red, this.End_x, this.End_y, this.End_x, e.Y);
 							this.PictureBox_obj.Image = this.BitTemp;
 						}
 						else
@@ -215,8 +204,7 @@ namespace plugin
 				}
 				else
 				{
-					bool flag6 = this.MouseShow == 3U;
-					if (flag6)
+					if (this.MouseShow == 3U)
 					{
 						// GetPixel throws when the cursor lies outside the bitmap, for example
 						// when the picture box is larger than the image. Such moves are ignored.
@@ -252,8 +240,7 @@ namespace plugin
 			listViewItem.SubItems.Add(Conversions.ToString(this.NumericUpDown_y3.Value));
 			this.ListView_data.Items.Add(listViewItem);
 			listViewItem.Selected = true;
-			bool flag = this.RadioButton_SelectID.Checked && this.CheckBox_Draw.Checked;
-			if (flag)
+			if (this.RadioButton_SelectID.Checked && this.CheckBox_Draw.Checked)
 			{
 				this.绘制曲线ToolStripMenuItem_Click(null, null);
 			}
@@ -261,8 +248,7 @@ namespace plugin
 
 		private void 移除ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			bool flag = this.ListView_data.SelectedItems.Count != 0;
-			if (flag)
+			if (this.ListView_data.SelectedItems.Count != 0)
 			{
 				// After removal the rows are renumbered from 0. The selection moves to the row
 				// that took the first removed row's place, or to the new last row when the removal
@@ -283,17 +269,15 @@ namespace plugin
 						num++;
 					}
 				}
-				bool flag2 = index < this.ListView_data.Items.Count;
-				if (flag2)
+				if (index < this.ListView_data.Items.Count)
 				{
 					this.ListView_data.Items[index].Selected = true;
 				}
 				else
 				{
-					bool flag3 = index > 0;
 					checked
 					{
-						if (flag3)
+						if (index > 0)
 						{
 							this.ListView_data.Items[index - 1].Selected = true;
 						}
@@ -319,7 +303,6 @@ namespace plugin
 			// One Point per list row, in list order. A line or curve needs at least two points; a
 			// single point can still be shown as a dot.
 			Point[] array = new Point[num - 1 + 1];
-			bool flag = num > 1;
 			checked
 			{
 				for (int i = num - 1; i >= 0; i += -1)
@@ -327,13 +310,11 @@ namespace plugin
 					array[i].X = Conversions.ToInteger(this.ListView_data.Items[i].SubItems[1].Text);
 					array[i].Y = Conversions.ToInteger(this.ListView_data.Items[i].SubItems[2].Text);
 				}
-				if (flag)
+				if (num > 1)
 				{
-					object left = this.折线ToolStripMenuItem.Text;
 					// When the menu text is "折线", DrawCurve (a smoothed spline) is used; any other
 					// text draws straight segments.
-					bool flag2 = Operators.CompareString((string)left, "折线", false) == 0;
-					if (flag2)
+					if (Operators.CompareString(this.折线ToolStripMenuItem.Text, "折线", false) == 0)
 					{
 						graphics.DrawCurve(this.PenDraw, array);
 					}
@@ -342,8 +323,7 @@ namespace plugin
 						graphics.DrawLines(this.PenDraw, array);
 					}
 				}
-				bool isShowPoint = this.IsShowPoint;
-				if (isShowPoint)
+				if (this.IsShowPoint)
 				{
 					num = array.Length - 1;
 					for (int i = num; i >= 0; i += -1)
@@ -373,8 +353,7 @@ namespace plugin
 				{
 					int x = Convert.ToInt32(this.NumericUpDown_x_Int.Value + this.NumericUpDown_x3.Value);
 					int y = Convert.ToInt32(this.NumericUpDown_y3.Value);
-					bool flag = this.DrawLine(ref x, ref y);
-					if (flag)
+					if (this.DrawLine(ref x, ref y))
 					{
 						this.NumericUpDown_x3.Value = x;
 					}
@@ -382,8 +361,7 @@ namespace plugin
 			}
 			else
 			{
-				bool flag2 = this.ListView_data.SelectedItems.Count == 0;
-				if (flag2)
+				if (this.ListView_data.SelectedItems.Count == 0)
 				{
 					this.RadioButton_SelectID.Checked = false;
 					this.RadioButton_Mouse.Checked = true;
@@ -393,10 +371,9 @@ namespace plugin
 				{
 					checked
 					{
-						int x = Convert.ToInt32(new decimal(Conversions.ToInteger(this.ListView_data.SelectedItems[0].SubItems[1].Text)) + this.NumericUpDown_x_Int.Value);
+						int x = Convert.ToInt32(Conversions.ToInteger(this.ListView_data.SelectedItems[0].SubItems[1].Text) + this.NumericUpDown_x_Int.Value);
 						int y = Conversions.ToInteger(this.ListView_data.SelectedItems[0].SubItems[2].Text);
-						bool flag3 = this.DrawLine(ref x, ref y);
-						if (flag3)
+						if (this.DrawLine(ref x, ref y))
 						{
 							this.ListView_data.SelectedItems[0].SubItems[1].Text = x.ToString();
 							this.DrawLine(ref x, ref y); // the curve again, through the stored point
@@ -416,41 +393,36 @@ namespace plugin
 		{
 			checked
 			{
-				bool flag = x > this.PictureBox_obj.Width;
 				bool result;
-				if (flag)
+				if (x > this.PictureBox_obj.Width)
 				{
 					MessageBox.Show("x坐标值大于图片的宽度了");
 					result = false;
 				}
 				else
 				{
-					bool flag2 = x < 0;
-					if (flag2)
+					if (x < 0)
 					{
 						MessageBox.Show("x坐标值小于0了");
 						result = false;
 					}
 					else
 					{
-						bool flag3 = y > this.PictureBox_obj.Height;
-						if (flag3)
+						if (y > this.PictureBox_obj.Height)
 						{
 							MessageBox.Show("y坐标值大于图片的高度了");
 							result = false;
 						}
 						else
 						{
-							bool flag4 = y < 0;
-							if (flag4)
+							if (y < 0)
 							{
 								MessageBox.Show("y坐标值小于0了");
 								result = false;
 							}
 							else
 							{
-								bool flag5 = this.CheckBox_Draw.Enabled && this.CheckBox_Draw.Checked;
-								if (flag5)
+								if (this.CheckBox_Draw.Enabled && this.CheckBox_Draw.Checked)
 								{
 									this.绘制曲线ToolStripMenuItem_Click(null, null);
 								}
@@ -479,8 +451,7 @@ namespace plugin
 				{
 					int x = Convert.ToInt32(this.NumericUpDown_x3.Value);
 					int y = Convert.ToInt32(this.NumericUpDown_y3.Value + this.NumericUpDown_y_int.Value);
-					bool flag = this.DrawLine(ref x, ref y);
-					if (flag)
+					if (this.DrawLine(ref x, ref y))
 					{
 						this.NumericUpDown_y3.Value = y;
 					}
@@ -488,8 +459,7 @@ namespace plugin
 			}
 			else
 			{
-				bool flag2 = this.ListView_data.SelectedItems.Count == 0;
-				if (flag2)
+				if (this.ListView_data.SelectedItems.Count == 0)
 				{
 					this.RadioButton_SelectID.Checked = false;
 					this.RadioButton_Mouse.Checked = true;
@@ -500,9 +470,8 @@ namespace plugin
 					checked
 					{
 						int x = Conversions.ToInteger(this.ListView_data.SelectedItems[0].SubItems[1].Text);
-						int y = Convert.ToInt32(new decimal(Conversions.ToInteger(this.ListView_data.SelectedItems[0].SubItems[2].Text)) + this.NumericUpDown_y_int.Value);
-						bool flag3 = this.DrawLine(ref x, ref y);
-						if (flag3)
+						int y = Convert.ToInt32(Conversions.ToInteger(this.ListView_data.SelectedItems[0].SubItems[2].Text) + this.NumericUpDown_y_int.Value);
+						if (this.DrawLine(ref x, ref y))
 						{
 							this.ListView_data.SelectedItems[0].SubItems[2].Text = y.ToString();
 							this.DrawLine(ref x, ref y); // the curve again, through the stored point
@@ -534,34 +503,18 @@ namespace plugin
 			double offsetY = 0.0;
 			using SaveFileDialog saveFileDialog = new SaveFileDialog();
 			saveFileDialog.Filter = "*.txt|*.txt|*.xls|*.xls";
-			string[] array = new string[12];
-			array[0] = "ExportData_";
-			array[1] = DateAndTime.Now.Year.ToString();
-			array[2] = "_";
-			array[3] = DateAndTime.Now.Month.ToString();
-			array[4] = "_";
-			array[5] = DateAndTime.Now.Day.ToString();
-			array[6] = "_";
-			array[7] = DateAndTime.Now.Hour.ToString();
-			array[8] = "_";
-			array[9] = DateAndTime.Now.Minute.ToString();
-			array[10] = "_";
-			array[11] = DateAndTime.Now.Second.ToString();
-			saveFileDialog.FileName = string.Concat(array);
-			bool flag = saveFileDialog.ShowDialog() == DialogResult.OK;
+			saveFileDialog.FileName = "ExportData_" + DateAndTime.Now.Year.ToString() + "_" + DateAndTime.Now.Month.ToString() + "_" + DateAndTime.Now.Day.ToString() + "_" + DateAndTime.Now.Hour.ToString() + "_" + DateAndTime.Now.Minute.ToString() + "_" + DateAndTime.Now.Second.ToString();
 			checked
 			{
-				if (flag)
+				if (saveFileDialog.ShowDialog() == DialogResult.OK)
 				{
-					bool flag2 = Type_ == 3;
-					if (flag2)
+					if (Type_ == 3)
 					{
 						// These differences are first used only as the pixel spans. They must be
 						// non-zero, because they become divisors below.
 						scaleX = Convert.ToDouble(this.NumericUpDown_x2.Value - this.NumericUpDown_x1.Value);
 						scaleY = Convert.ToDouble(this.NumericUpDown_y2.Value - this.NumericUpDown_y1.Value);
-						bool flag3 = scaleX == 0.0 || scaleY == 0.0;
-						if (flag3)
+						if (scaleX == 0.0 || scaleY == 0.0)
 						{
 							MessageBox.Show("参照点1、2的x或者y像素坐标值不能一致.");
 							return;
@@ -589,16 +542,14 @@ namespace plugin
 						scaleY = (offsetY - y) / scaleY;
 						offsetY = y - Convert.ToDouble(this.NumericUpDown_y1.Value) * scaleY;
 					}
-					bool flag4 = saveFileDialog.FileName.ToLower().EndsWith(".xls");
-					if (flag4)
+					if (saveFileDialog.FileName.ToLower().EndsWith(".xls"))
 					{
 						Matrix matrix = new Matrix();
 						int lastIndex = this.ListView_data.Items.Count - 1;
 						matrix.m = lastIndex + 1;
 						matrix.K1 = new double[lastIndex + 1, 2];
 						int row = 0;
-						bool flag5 = Type_ == 0;
-						if (flag5)
+						if (Type_ == 0)
 						{
 							foreach (object obj in this.ListView_data.Items)
 							{
@@ -610,8 +561,7 @@ namespace plugin
 						}
 						else
 						{
-							bool flag6 = Type_ == 1;
-							if (flag6)
+							if (Type_ == 1)
 							{
 								foreach (object obj2 in this.ListView_data.Items)
 								{
@@ -619,7 +569,7 @@ namespace plugin
 									matrix.K1[row, 0] = Conversions.ToDouble(listViewItem2.SubItems[1].Text);
 									// The flip uses the bitmap height: with Height 400, pixel y
 									// 100 is written as 300.
-									matrix.K1[row, 1] = (double)(this.BitTemp.Height - Conversions.ToInteger(listViewItem2.SubItems[2].Text));
+									matrix.K1[row, 1] = this.BitTemp.Height - Conversions.ToInteger(listViewItem2.SubItems[2].Text);
 									row++;
 								}
 							}
@@ -654,8 +604,7 @@ namespace plugin
 					}
 					else
 					{
-						bool flag7 = Type_ == 0;
-						if (flag7)
+						if (Type_ == 0)
 						{
 							foreach (object obj4 in this.ListView_data.Items)
 							{
@@ -666,8 +615,7 @@ namespace plugin
 						}
 						else
 						{
-							bool flag8 = Type_ == 1;
-							if (flag8)
+							if (Type_ == 1)
 							{
 								foreach (object obj5 in this.ListView_data.Items)
 								{
@@ -714,11 +662,9 @@ namespace plugin
 		/// </summary>
 		private void 取值区域ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			object left = this.取值区域ToolStripMenuItem.Text;
-			bool flag = Operators.CompareString((string)left, "关闭取值区域", false) == 0;
 			checked
 			{
-				if (flag)
+				if (Operators.CompareString(this.取值区域ToolStripMenuItem.Text, "关闭取值区域", false) == 0)
 				{
 					this.MouseShow = 0U;
 					this.取值区域ToolStripMenuItem.Text = "开启取值区域";
@@ -728,8 +674,8 @@ namespace plugin
 				}
 				else
 				{
-					this.Color_x = -1;
-					this.Color_x2 = -1;
+					this.Start_x = -1;
+					this.End_x = -1;
 					this.ToolStripMenuItem16.Enabled = false;
 					this.MouseShow = 2U;
 					this.取值区域ToolStripMenuItem.Text = "关闭取值区域";
@@ -747,11 +693,10 @@ namespace plugin
 		/// </summary>
 		private void 起点ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			this.Color_x = Convert.ToInt32(this.NumericUpDown_x3.Value);
-			this.Color_y = Convert.ToInt32(this.NumericUpDown_y3.Value);
+			this.Start_x = Convert.ToInt32(this.NumericUpDown_x3.Value);
+			this.Start_y = Convert.ToInt32(this.NumericUpDown_y3.Value);
 			this.起点ToolStripMenuItem.Enabled = false;
-			bool flag = this.Color_x2 != -1;
-			if (flag)
+			if (this.End_x != -1)
 			{
 				this.ToolStripMenuItem16.Enabled = true;
 			}
@@ -759,11 +704,10 @@ namespace plugin
 
 		private void 终点ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			this.Color_x2 = Convert.ToInt32(this.NumericUpDown_x3.Value);
-			this.Color_y2 = Convert.ToInt32(this.NumericUpDown_y3.Value);
+			this.End_x = Convert.ToInt32(this.NumericUpDown_x3.Value);
+			this.End_y = Convert.ToInt32(this.NumericUpDown_y3.Value);
 			this.终点ToolStripMenuItem.Enabled = false;
-			bool flag = this.Color_x != -1;
-			if (flag)
+			if (this.Start_x != -1)
 			{
 				this.ToolStripMenuItem16.Enabled = true;
 			}
@@ -774,8 +718,8 @@ namespace plugin
 		/// </summary>
 		private void 重置ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			this.Color_x = -1;
-			this.Color_x2 = -1;
+			this.Start_x = -1;
+			this.End_x = -1;
 			this.ToolStripMenuItem16.Enabled = false;
 			this.起点ToolStripMenuItem.Enabled = true;
 			this.终点ToolStripMenuItem.Enabled = true;
@@ -788,15 +732,13 @@ namespace plugin
 		/// </summary>
 		private void 颜色拾取ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			bool flag = this.MouseShow == 3U;
-			if (flag)
+			if (this.MouseShow == 3U)
 			{
 				this.MouseShow = 0U;
 			}
 			else
 			{
-				bool flag2 = this.MouseShow == 2U;
-				if (flag2)
+				if (this.MouseShow == 2U)
 				{
 					this.取值区域ToolStripMenuItem_Click(null, null);
 				}
