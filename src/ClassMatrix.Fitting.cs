@@ -58,27 +58,25 @@ namespace plugin
 
                 ret = new double[1, 4];
                 {
-                    var withBlock = ret;
                     // Width from k2 = -1/w^2, so w = sqrt(-1/k2); for k2 = -0.25 this gives w = 2.
                     // The model used below is A*exp(-((x-xc)/w)^2), with no factor of 2.
-                    withBlock[0, 2] = Math.Sqrt(-1 / k[2, 0]);  //半徐 
+                    ret[0, 2] = Math.Sqrt(-1 / k[2, 0]);  //半徐 
                     // Vertex of the parabola, xc = -k1/(2*k2); for k1 = 3 and k2 = -0.5 this gives
                     // xc = 3.
-                    withBlock[0, 1] = -k[1, 0] / (k[2, 0] + k[2, 0]); //谱线位置
+                    ret[0, 1] = -k[1, 0] / (k[2, 0] + k[2, 0]); //谱线位置
                     // A = exp(k0 - k2*xc^2) is the peak height at x = xc. Example: k0 = 1, k2 =
                     // -0.5, xc = 3 gives exp(5.5).
-                    withBlock[0, 0] = Math.Exp(k[0, 0] - k[2, 0] * withBlock[0, 1] * withBlock[0, 1]); //强度值 
+                    ret[0, 0] = Math.Exp(k[0, 0] - k[2, 0] * ret[0, 1] * ret[0, 1]); //强度值 
                 }
                 //残差平方和
                 for (f = 0; f <= j; f++)
                 {
                     {
-                        var withBlock1 = ret;
-                        m = (x[f, 0] - withBlock1[0, 1]) / withBlock1[0, 2];
-                        m = y[f, 0] - withBlock1[0, 0] * Math.Exp(-m * m);
+                        m = (x[f, 0] - ret[0, 1]) / ret[0, 2];
+                        m = y[f, 0] - ret[0, 0] * Math.Exp(-m * m);
                         // In this mode ret[0,3] holds the residual sum of squares rather than a
                         // baseline; it relies on the new array starting at zero.
-                        withBlock1[0, 3] += m * m;
+                        ret[0, 3] += m * m;
                     }
                 }
 
@@ -175,11 +173,10 @@ namespace plugin
                 //初值赋值到缓存区
                 ret = new double[1, 5];
                 {
-                    var withBlock = ret;
-                    withBlock[0, 0] = a;
-                    withBlock[0, 1] = b;
-                    withBlock[0, 2] = c;
-                    withBlock[0, 3] = d;
+                    ret[0, 0] = a;
+                    ret[0, 1] = b;
+                    ret[0, 2] = c;
+                    ret[0, 3] = d;
                 }
 
                 // A population of 101 candidates, each holding a, b, c and d, with their residual
@@ -196,7 +193,6 @@ namespace plugin
                 for (f = 0; f <= j; f++)
                 {
                     {
-                        var withBlock1 = ret;
                         // c is the divisor here; a width of 0, as from constant x, yields NaN or
                         // infinity. Such a sum never compares as <= q, so that candidate never
                         // becomes the best.
@@ -219,10 +215,9 @@ namespace plugin
                     //根据初值产生101组随机变量
                     s = t.NextDouble();
                     {
-                        var withBlock = ret;
                         // Each initial candidate is the start point plus a uniform offset of up to
                         // +/-1/8 of its bound range, clamped to the bounds.
-                        a = withBlock[0, 0] + (s - 0.5d) * (Maxa[0, 0] - Mina[0, 0]) / 4;
+                        a = ret[0, 0] + (s - 0.5d) * (Maxa[0, 0] - Mina[0, 0]) / 4;
                         if (a > Maxa[0, 0])
                             a = Maxa[0, 0];
                         else if (a < Mina[0, 0])
@@ -231,8 +226,7 @@ namespace plugin
 
                     s = t.NextDouble();
                     {
-                        var withBlock1 = ret;
-                        b = withBlock1[0, 1] + (s - 0.5d) * (Maxa[1, 0] - Mina[1, 0]) / 4;
+                        b = ret[0, 1] + (s - 0.5d) * (Maxa[1, 0] - Mina[1, 0]) / 4;
                         if (b > Maxa[1, 0])
                             b = Maxa[1, 0];
                         else if (b < Mina[1, 0])
@@ -241,8 +235,7 @@ namespace plugin
 
                     s = t.NextDouble();
                     {
-                        var withBlock2 = ret;
-                        c = withBlock2[0, 2] + (s - 0.5d) * (Maxa[2, 0] - Mina[2, 0]) / 4;
+                        c = ret[0, 2] + (s - 0.5d) * (Maxa[2, 0] - Mina[2, 0]) / 4;
                         if (c > Maxa[2, 0])
                             c = Maxa[2, 0];
                         else if (c < Mina[2, 0])
@@ -251,8 +244,7 @@ namespace plugin
 
                     s = t.NextDouble();
                     {
-                        var withBlock3 = ret;
-                        d = withBlock3[0, 3] + (s - 0.5d) * (Maxa[3, 0] - Mina[3, 0]) / 4;
+                        d = ret[0, 3] + (s - 0.5d) * (Maxa[3, 0] - Mina[3, 0]) / 4;
                         if (d > Maxa[3, 0])
                             d = Maxa[3, 0];
                         else if (d < Mina[3, 0])
@@ -442,7 +434,7 @@ namespace plugin
             string d0, y0, zj0;
             int n, n1;
             // m is the column count of x and selects the formula library file Formula\<m>.txt.
-            int m = System.Convert.ToInt32(x.K1.Length / x.K1.GetLength(0));
+            int m = x.K1.Length / x.K1.GetLength(0);
             string fpt = My.MyProject.Forms.FormNumber.ApplicationDirectoryName + "\\Formula\\" + m.ToString() + ".txt";
             if (!My.MyProject.Computer.FileSystem.FileExists(fpt))
             {
@@ -557,7 +549,7 @@ namespace plugin
             //get实验数据长度
             m1 = ydata.Length;
             // m is the last x column index; xdata must hold exactly ydata.Length rows.
-            m = (System.Convert.ToInt32(xdata.Length / m1)) - 1;
+            m = xdata.Length / m1 - 1;
             m1 -= 1;
 
             //生成数据文件
@@ -639,7 +631,7 @@ namespace plugin
             n6 = x.Length;
             // Column count = total elements / rows. The result is row-major, for example
             // [[1,2],[3,4]] gives 1,2,3,4.
-            int m = (System.Convert.ToInt32(n6 / n)) - 1;
+            int m = n6 / n - 1;
             n = n - 1;
             n6 = n6 - 1;
             var functionReturnValue = new double[n6 + 1];

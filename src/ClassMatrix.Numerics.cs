@@ -427,15 +427,15 @@ namespace plugin
             return true;
         }
 
-        //在0..i1列中递归地选出CondNumber+1个基变量（IsUnknownVar标记已选，Zero1为下一个可选的列，Zero2为已选的个数），
+        //在0..i1列中递归地选出CondNumber+1个基变量（IsUnknownVar标记已选，StartColumn为下一个可选的列，ChosenCount为已选的个数），
         //用GolubSolve解方阵方程组，在没有负值、假变量（IsZeroVar）为0的解中保留目标函数f·x最大的g与x
-        public void LinProg_Call(ref bool[] IsUnknownVar, ref double[,] C2, ref int Zero1, ref double[,] B0_, ref double[,] B1_, ref double[,] A, ref int i1, ref int CondNumber, ref int Zero2, ref double[] f, ref double g, ref double[] x, ref double[] C1, ref bool[] IsZeroVar)
+        public void LinProg_Call(ref bool[] IsUnknownVar, ref double[,] C2, ref int StartColumn, ref double[,] B0_, ref double[,] B1_, ref double[,] A, ref int i1, ref int CondNumber, ref int ChosenCount, ref double[] f, ref double g, ref double[] x, ref double[] C1, ref bool[] IsZeroVar)
         {
             const double eps = 1.0E-10;
             int j, r, col;
             double v, s;
 
-            if (Zero2 == CondNumber + 1)
+            if (ChosenCount == CondNumber + 1)
             {
                 //基变量已选够：解方程组
                 col = 0;
@@ -483,14 +483,14 @@ namespace plugin
                 return;
             }
 
-            //还要选CondNumber+1-Zero2列，剩下的列必须够用
-            for (j = Zero1; j <= i1 - CondNumber + Zero2; j++)
+            //还要选CondNumber+1-ChosenCount列，剩下的列必须够用
+            for (j = StartColumn; j <= i1 - CondNumber + ChosenCount; j++)
             {
                 IsUnknownVar[j] = true;
-                Zero2 += 1;
+                ChosenCount += 1;
                 int Next = j + 1;
-                LinProg_Call(ref IsUnknownVar, ref C2, ref Next, ref B0_, ref B1_, ref A, ref i1, ref CondNumber, ref Zero2, ref f, ref g, ref x, ref C1, ref IsZeroVar);
-                Zero2 -= 1;
+                LinProg_Call(ref IsUnknownVar, ref C2, ref Next, ref B0_, ref B1_, ref A, ref i1, ref CondNumber, ref ChosenCount, ref f, ref g, ref x, ref C1, ref IsZeroVar);
+                ChosenCount -= 1;
                 IsUnknownVar[j] = false;
             }
         }

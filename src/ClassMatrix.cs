@@ -32,14 +32,13 @@ public partial class ClassMatrix
         if (Condition.StartsWith(","))
             Condition = Strings.Mid(Condition, 2, Condition.Length - 1);
 
-        string[] s1 = VarName.Split(',');
-        string[] s2 = VarName.Split(',');
-        int VarNumber = s1.Length - 1;
+        string[] VarNames = VarName.Split(',');
+        int VarNumber = VarNames.Length - 1;
         for (int i = 0; i <= VarNumber; i++)
         {
             // The \b word boundaries keep a name such as x from matching inside x1. Each name
             // becomes "#" plus its index, so the parser below only has to look for '#'.
-            string tmp = "\\b" + s1[i] + "\\b";   // 防止接下來替換後產生錯誤.
+            string tmp = "\\b" + VarNames[i] + "\\b";   // 防止接下來替換後產生錯誤.
             string tmp1 = "#" + i.ToString();
             Condition           = My.MyProject.Forms.FormNumber.RegReplace(Condition          , tmp , tmp1);
             MaxFunctionExpression = My.MyProject.Forms.FormNumber.RegReplace(MaxFunctionExpression, tmp , tmp1);
@@ -225,9 +224,7 @@ public partial class ClassMatrix
                 if (B[CondCounter_] < 0.0)
                 {
                     B[CondCounter_] = -B[CondCounter_];
-                    int i6 = 0;
-                    i5 = i1;
-                    for (int i1_ = i6; i1_ <= i5; i1_++)
+                    for (int i1_ = 0; i1_ <= i1; i1_++)
                     {
                         A[i3, i1_] = -A[i3, i1_];
                     }
@@ -250,9 +247,7 @@ public partial class ClassMatrix
                 if (B[CondCounter_] < 0.0)
                 {
                     B[CondCounter_] = -B[CondCounter_];
-                    int i6 = 0;
-                    i5 = i1;
-                    for (int i1_ = i6; i1_ <= i5; i1_++)
+                    for (int i1_ = 0; i1_ <= i1; i1_++)
                     {
                         A[CondCounter_, i1_] = -A[CondCounter_, i1_];
                     }
@@ -273,7 +268,7 @@ public partial class ClassMatrix
 
         NewCondition = MaxFunctionExpression.Split('+');
         CondConditionCounter = NewCondition.Length;
-        double A__ = 0;
+        double ConstTerm = 0;
         while (CondConditionCounter > 0)
         {
             CondConditionCounter -= 1;
@@ -282,9 +277,9 @@ public partial class ClassMatrix
             i5 = Condition.IndexOf("#");
             if (i5 == -1)
             {
-                // A constant term in the objective goes into A__ instead of f. It is added to the
-                // optimum after solving.
-                A__ += Conversions.ToDouble(Condition);
+                // A constant term in the objective goes into ConstTerm instead of f. It is added to
+                // the optimum after solving.
+                ConstTerm += Conversions.ToDouble(Condition);
             }
             else
             {
@@ -325,18 +320,17 @@ public partial class ClassMatrix
             B0_[UnknownVarCounter_, 0] = B[UnknownVarCounter_];
         }
 
-        int Zero1 = 0;
-        int Zero2 = 0;
-        LinProg_Call(ref IsUnknownVar, ref C2, ref Zero1, ref B0_, ref B1_, ref A, ref i1, ref CondNumber, ref Zero2, ref f, ref g, ref x, ref C1, ref IsZeroVar);
+        int StartColumn = 0;
+        int ChosenCount = 0;
+        LinProg_Call(ref IsUnknownVar, ref C2, ref StartColumn, ref B0_, ref B1_, ref A, ref i1, ref CondNumber, ref ChosenCount, ref f, ref g, ref x, ref C1, ref IsZeroVar);
         
         // "1" is the failure result. NegativeInfinity in g means no feasible optimum was found.
         if (double.IsNegativeInfinity(g)) // max=-inf, 代表無解
             return "1";
         else
-            g = g + A__;
+            g = g + ConstTerm;
 
-        i1 = s2.Length;
-        int UnknownVarCounter_j;
+        i1 = VarNames.Length;
         int i7 = checked(x.Length - 1);
         // A nonzero value in a flagged column (the point breaks a constraint) also yields "1".
         for (int i__ = i1; i__ <= i7; i__ = checked(i__ + 1))
@@ -347,29 +341,27 @@ public partial class ClassMatrix
         // The result looks like "Max(f)=0+2*x-y=7", followed by one "name=value" line per
         // variable. Coefficients of 1 and -1 are written without a number, and zero coefficients
         // are omitted.
-        string MaxFunctionExpression2 = "Max(f)=" + A__.ToString();
+        string MaxFunctionExpression2 = "Max(f)=" + ConstTerm.ToString();
         string o1 = "";
-        int CondCounter_2 = 0;
         int ii_2 = checked(i1 - 1);
-        UnknownVarCounter_j = CondCounter_2;
-        for (; UnknownVarCounter_j <= ii_2; UnknownVarCounter_j = checked(UnknownVarCounter_j + 1))
+        for (int UnknownVarCounter_j = 0; UnknownVarCounter_j <= ii_2; UnknownVarCounter_j = checked(UnknownVarCounter_j + 1))
         {
-            o1 += "\r\n" + s2[UnknownVarCounter_j] + "=" + x[UnknownVarCounter_j].ToString();
+            o1 += "\r\n" + VarNames[UnknownVarCounter_j] + "=" + x[UnknownVarCounter_j].ToString();
             if (f[UnknownVarCounter_j] == 1.0)
             {
-                MaxFunctionExpression2 = Conversions.ToString(MaxFunctionExpression2 + "+" + s2[UnknownVarCounter_j]);
+                MaxFunctionExpression2 = MaxFunctionExpression2 + "+" + VarNames[UnknownVarCounter_j];
             }
             else if (f[UnknownVarCounter_j] == -1.0)
             {
-                MaxFunctionExpression2 = Conversions.ToString(MaxFunctionExpression2 + "-" + s2[UnknownVarCounter_j]);
+                MaxFunctionExpression2 = MaxFunctionExpression2 + "-" + VarNames[UnknownVarCounter_j];
             }
             else if (f[UnknownVarCounter_j] > 0.0)
             {
-                MaxFunctionExpression2 = MaxFunctionExpression2 + "+" + f[UnknownVarCounter_j].ToString() + "*" + s2[UnknownVarCounter_j];
+                MaxFunctionExpression2 = MaxFunctionExpression2 + "+" + f[UnknownVarCounter_j].ToString() + "*" + VarNames[UnknownVarCounter_j];
             }
             else if (f[UnknownVarCounter_j] < 0.0)
             {
-                MaxFunctionExpression2 = MaxFunctionExpression2 + "-" + Math.Abs(f[UnknownVarCounter_j]).ToString() + "*" + s2[UnknownVarCounter_j];
+                MaxFunctionExpression2 = MaxFunctionExpression2 + "-" + Math.Abs(f[UnknownVarCounter_j]).ToString() + "*" + VarNames[UnknownVarCounter_j];
             }
         } // For UnknownVarCounter_j = 0 To ii_2
 
@@ -569,7 +561,7 @@ public partial class ClassMatrix
                     A1[i1, i2] = A[i1, i2];
                 }
             }
-            if (!Math_Matrix_GolubSolve(A1, i4 + 1, B1, 1.0E-16, ref C))
+            if (!Math_Matrix_GolubSolve(A1, i4 + 1, B1, eps, ref C))
             {
                 return -1;
             }

@@ -264,7 +264,7 @@ namespace plugin
         private void ShowPoints(ToolStripMenuItem item, bool isLeft)
         {
             item.Checked = !item.Checked;
-            foreach (ClassDraw c in Obj)
+            foreach (ClassDraw c in Curves)
             {
                 if (c.IsLeftAxis == isLeft)
                 {

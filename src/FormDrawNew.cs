@@ -15,7 +15,7 @@ namespace plugin
         public string AxisRightName { get => AxisRight.Name; set => AxisRight.Name = value; }
 
         //曲线
-        public ClassDraw[] Obj { get; set; }
+        public ClassDraw[] Curves { get; set; }
 
         public FormDrawNew()
         {
@@ -176,7 +176,7 @@ namespace plugin
         {
             int w = PictureBox_Plot.Width;
             int h = PictureBox_Plot.Height;
-            if (Obj == null || w < 1 || h < 1)
+            if (Curves == null || w < 1 || h < 1)
             {
                 return; //最小化时无需绘制
             }
@@ -186,7 +186,7 @@ namespace plugin
             double lmin = double.MaxValue, lmax = double.MinValue;
             double rmin = double.MaxValue, rmax = double.MinValue;
             bool hasRight = false;
-            foreach (ClassDraw c in Obj)
+            foreach (ClassDraw c in Curves)
             {
                 for (int i = 0; i < c.x.Length; i++)
                 {
@@ -278,7 +278,7 @@ namespace plugin
 
                 //曲线与点，裁剪在绘图区内
                 g.SetClip(new Rectangle(left, top, right - left + 1, bottom - top + 1));
-                foreach (ClassDraw c in Obj)
+                foreach (ClassDraw c in Curves)
                 {
                     AxisSetting ay = c.IsLeftAxis ? AxisLeft : AxisRight;
                     var p = new PointF[c.x.Length];
@@ -329,27 +329,27 @@ namespace plugin
         //图例：每条曲线的名称用其颜色显示
         private void DrawLabel()
         {
-            if (Obj == null)
+            if (Curves == null)
             {
                 return;
             }
 
             int rowH = Font.Height + 6;
             int w = PictureBox_Label.Width;
-            int h = rowH * Obj.Length + 6;
+            int h = rowH * Curves.Length + 6;
             PictureBox_Label.Height = h;
             var bmp = new Bitmap(w, h);
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 g.Clear(Color.White);
                 g.DrawRectangle(Pens.Gray, 0, 0, w - 1, h - 1);
-                for (int i = 0; i < Obj.Length; i++)
+                for (int i = 0; i < Curves.Length; i++)
                 {
                     int py = 3 + i * rowH + rowH / 2;
-                    g.DrawLine(Obj[i].LineColor, 8, py, 38, py);
-                    using (var b = new SolidBrush(Obj[i].LineColor.Color))
+                    g.DrawLine(Curves[i].LineColor, 8, py, 38, py);
+                    using (var b = new SolidBrush(Curves[i].LineColor.Color))
                     {
-                        g.DrawString(Obj[i].Name, Font, b, 44, py - Font.Height / 2);
+                        g.DrawString(Curves[i].Name, Font, b, 44, py - Font.Height / 2);
                     }
                 }
             }

@@ -331,9 +331,9 @@ namespace plugin
 
             // k becomes the index of the last curve, so the array holds one entry per pair.
             k = k - 1;
-            var Name = new ClassDraw[k + 1];
+            var curves = new ClassDraw[k + 1];
             ClassDraw curve;
-            var rnd = new Random(unchecked(Environment.TickCount));
+            var rnd = new Random(Environment.TickCount);
             int i, j;
             s = 0;
             for (i = 0; i <= k; i++)
@@ -391,40 +391,40 @@ namespace plugin
                 curve.PointSize = 8;
                 curve.PointSpace = 24;
                 curve.PointType = 1;
-                Name[i] = curve;
+                curves[i] = curve;
             }
 
             // The right axis is used only when there is more than one curve and dual-axis mode is
             // requested. Only the last curve moves to it.
             if (k > 0 & type_ == 1)
             {
-                Name[k].IsLeftAxis = false; //最后一条曲线设置为右侧
+                curves[k].IsLeftAxis = false; //最后一条曲线设置为右侧
             }
 
             {
-                var withBlock1 = new FormDrawNew();
-                withBlock1.AxisXName = "x";
+                var plotForm = new FormDrawNew();
+                plotForm.AxisXName = "x";
                 // With a single pair there is no second curve for a right axis, so one Y label is
                 // used whatever type_ is.
                 if (type_ == 0 | a.Length == 2)
                 {
-                    withBlock1.AxisLeftName = "y";
+                    plotForm.AxisLeftName = "y";
                 }
                 else
                 {
-                    withBlock1.AxisLeftName = "y1";
-                    withBlock1.AxisRightName = "y2";
+                    plotForm.AxisLeftName = "y1";
+                    plotForm.AxisRightName = "y2";
                 }
 
-                withBlock1.Obj = Name;
-                ObjForma = withBlock1;
+                plotForm.Curves = curves;
+                FormToShow = plotForm;
             }
 
             // The timer fires every 24 ms and calls TimerTick.
-            var Timer32 = new Timer();
-            Timer32.Interval = 24;
-            Timer32.Tick += TimerTick;
-            Timer32.Enabled = true;
+            var timer = new Timer();
+            timer.Interval = 24;
+            timer.Tick += TimerTick;
+            timer.Enabled = true;
         }
         //非线性拟合
         private void nlinFitAutoMatch(ref string y0, ref string x0, ref string loopn0, ref KeyEventArgs e)

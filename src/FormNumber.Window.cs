@@ -28,7 +28,7 @@ namespace plugin
         public string[,] SymsMath = new string[2, 0];
 
         //定时显示的窗口
-        public Form ObjForma;
+        public Form FormToShow;
 
         public FormNumber()
         {
@@ -206,7 +206,7 @@ namespace plugin
         {
             ((Timer)sender).Enabled = false;
             ((Timer)sender).Dispose();
-            ObjForma.Show();
+            FormToShow.Show();
         }
 
         //编译并运行一段VB代码，返回其Run()的值；不能编译或运行出错时返回""

@@ -11,12 +11,12 @@ namespace plugin.Tests
         // Pumps the message loop until the 24 ms timer has shown the plot window.
         private static FormDrawNew Shown(Calculator c)
         {
-            for (int i = 0; i < 200 && !c.Form.ObjForma.Visible; i++)
+            for (int i = 0; i < 200 && !c.Form.FormToShow.Visible; i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-            var f = Application.OpenForms.OfType<FormDrawNew>().Single(o => o == c.Form.ObjForma);
+            var f = Application.OpenForms.OfType<FormDrawNew>().Single(o => o == c.Form.FormToShow);
             Application.DoEvents();
             return f;
         }
@@ -42,8 +42,8 @@ namespace plugin.Tests
             var c = new Calculator();
             c.Run("x=[0,1,2,3,4]", "y1=[0,1,4,9,16]", "plot(x,y1)");
             var f = Shown(c);
-            Assert.True(f.Obj[0].IsLeftAxis);
-            Assert.True(Rows((Bitmap)f.PictureBox_Plot.Image, f.Obj[0].LineColor.Color)[0] >= 0);
+            Assert.True(f.Curves[0].IsLeftAxis);
+            Assert.True(Rows((Bitmap)f.PictureBox_Plot.Image, f.Curves[0].LineColor.Color)[0] >= 0);
 
             f.Size = new Size(500, 400);
             Application.DoEvents();
@@ -60,12 +60,12 @@ namespace plugin.Tests
             var c = new Calculator();
             c.Run("x=[0,1,2,3,4]", "y1=[0,1,4,9,16]", "y2=[10,8,6,4,2]", "plotyy(x,y1,x,y2)");
             var f = Shown(c);
-            Assert.True(f.Obj[0].IsLeftAxis);
-            Assert.False(f.Obj[1].IsLeftAxis);
+            Assert.True(f.Curves[0].IsLeftAxis);
+            Assert.False(f.Curves[1].IsLeftAxis);
             Assert.Equal("y2", f.AxisRightName);
             var b = (Bitmap)f.PictureBox_Plot.Image;
-            int[] r1 = Rows(b, f.Obj[0].LineColor.Color);
-            int[] r2 = Rows(b, f.Obj[1].LineColor.Color);
+            int[] r1 = Rows(b, f.Curves[0].LineColor.Color);
+            int[] r2 = Rows(b, f.Curves[1].LineColor.Color);
             Assert.True(r1[0] >= 0 && r2[0] >= 0);
             // y2 spans its own axis (2 to 10) from bottom to top; y1 fills only part of the left one.
             Assert.True(r2[1] - r2[0] > r1[1] - r1[0], $"y1 rows {r1[0]}-{r1[1]}, y2 rows {r2[0]}-{r2[1]}");
@@ -78,7 +78,7 @@ namespace plugin.Tests
             var c = new Calculator();
             c.Run("x=[0,1,2,3,4]", "y=[0,1,4,9,16]", "plot(x,y)");
             var f = Shown(c);
-            Color line = f.Obj[0].LineColor.Color;
+            Color line = f.Curves[0].LineColor.Color;
             int bottom = f.PictureBox_Plot.Height - 50;
             int top = Rows((Bitmap)f.PictureBox_Plot.Image, line)[0];
 
@@ -89,11 +89,11 @@ namespace plugin.Tests
             Assert.Equal(10, f.AxisLeft.TickStep);
 
             f.网格ToolStripMenuItem1.PerformClick();
-            f.Obj[0].PointIsFill = true;
+            f.Curves[0].PointIsFill = true;
             f.曲线ToolStripMenuItem.PerformClick();
             var b = (Bitmap)f.PictureBox_Plot.Image;
             Assert.True(Rows(b, Color.LightGray)[0] >= 0);
-            Assert.True(Rows(b, ((SolidBrush)f.Obj[0].PointBrush).Color)[0] >= 0);
+            Assert.True(Rows(b, ((SolidBrush)f.Curves[0].PointBrush).Color)[0] >= 0);
 
             Assert.True(f.SetPlotSize("300,200"));
             Application.DoEvents();
@@ -130,7 +130,7 @@ namespace plugin.Tests
             c.Run("x=[0,1,2]");
             Assert.Contains("参数个数有误", c.Run("plot(x,x,x)"));
             Assert.Contains("第2非矩阵变量", c.Run("plotyy(x,nosuch)"));
-            Assert.Null(c.Form.ObjForma);
+            Assert.Null(c.Form.FormToShow);
         }
     }
 }
