@@ -33,7 +33,6 @@ namespace plugin
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                Exception ex = exception;
                 DispContant("第2个参数无法识别");
                 ProjectData.ClearProjectError();
                 return;
@@ -465,7 +464,6 @@ namespace plugin
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                Exception ex = exception;
                 // If the iteration argument cannot be parsed, the count falls back to 3 instead of
                 // aborting.
                 MatixIndex = 3;
@@ -510,7 +508,6 @@ namespace plugin
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
-                Exception ex = exception;
                 DispContant("第3个参数必须为数据变量");
                 ProjectData.ClearProjectError();
                 return;

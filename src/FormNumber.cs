@@ -15,9 +15,9 @@ namespace plugin
         private void BitCompute(string a, string b, uint Type_, string name_)
         {
             string st_, ed_;
-            bool Is1;
+            bool IsNonNegative;
             string st2_ = default(string), ed2_ = default(string);
-            bool Is_q;
+            bool IsNonNegative2;
 
             int i = GetSymIndex(a);
             if ((i > -1))
@@ -57,12 +57,12 @@ namespace plugin
 
             if (st_.StartsWith("-"))
             {
-                Is1 = false;
+                IsNonNegative = false;
                 st_ = Strings.Mid(st_, 1 + 1, st_.Length - 1);
             }
             else
             {
-                Is1 = true;
+                IsNonNegative = true;
             }
 
             if ((Type_ < 4u))
@@ -89,12 +89,12 @@ namespace plugin
 
                 if (st2_.StartsWith("-"))
                 {
-                    Is_q = false;
+                    IsNonNegative2 = false;
                     st2_ = Strings.Mid(st2_, 1 + 1, st2_.Length - 1);
                 }
                 else
                 {
-                    Is_q = true;
+                    IsNonNegative2 = true;
                 }
 
                 if ((st_.Length > st2_.Length))
@@ -114,7 +114,7 @@ namespace plugin
                     ed_ = ed_ + Strings.StrDup(ed2_.Length - ed_.Length, '0');
                 }
 
-                if (Is_q)
+                if (IsNonNegative2)
                 {
                     st2_ = '0' + st2_;
                 }
@@ -124,7 +124,7 @@ namespace plugin
                 }
             }
 
-            if ((Is1))
+            if ((IsNonNegative))
             {
                 st_ = '0' + st_;
             }
@@ -307,18 +307,18 @@ namespace plugin
 
             if ((ret.StartsWith("0")))
             {
-                Is1 = true;
+                IsNonNegative = true;
             }
             else
             {
-                Is1 = false;
+                IsNonNegative = false;
             }
 
             a = Strings.Mid(ret, 1 + 1, ret.Length - 1);
 
             ret = Run_Function.Cov_2_10_16(a, 0, 2);
 
-            if ((!Is1))
+            if ((!IsNonNegative))
             {
                 ret = '-' + ret;
             }
@@ -353,7 +353,6 @@ namespace plugin
 
             {
                 ProjectData.SetProjectError(ex);
-                Exception p = ex;
                 DispContant("参数有误:" + n);
                 ProjectData.ClearProjectError();
                 return;
@@ -361,21 +360,20 @@ namespace plugin
 
             try
             {
-                b_ = Conversions.ToDouble(a);
-                a_ = Conversions.ToDouble(b);
+                a_ = Conversions.ToDouble(a);
+                b_ = Conversions.ToDouble(b);
             }
             catch (Exception ex1)
 
             {
                 ProjectData.SetProjectError(ex1);
-                Exception q = ex1;
                 DispContant("逼近区间出现非数字参数");
                 ProjectData.ClearProjectError();
                 return;
             }
 
             ret = new double[Conversions.ToInteger(n) + 1, 2];
-            if (Run_Function.Fourier(f, x, b_, a_, Conversions.ToInteger(n), ret))
+            if (Run_Function.Fourier(f, x, a_, b_, Conversions.ToInteger(n), ret))
             {
                 i = MathIndex(name_);
                 Math1[i].m = (int)Math.Round(Conversions.ToDouble(n) + 1d);
@@ -391,7 +389,7 @@ namespace plugin
         private bool LevinsonToeplitz(double[,] T, double[,] B, int n, ref double[,] ret)
         {
             double[] k;
-            int i, Is_Ab, i0, i1;
+            int i, LastColumn, i0, i1;
             double[] T1;
             double[] b;
             int m;
@@ -400,7 +398,7 @@ namespace plugin
             {
                 i = n;
                 n += -1;
-                Is_Ab = 0;
+                LastColumn = 0;
                 for (m = 0; m <= n; m++)
                 {
                     i0 = 1;
@@ -418,14 +416,14 @@ namespace plugin
             else if (n == 1)
             {
                 n = 0;
-                Is_Ab = T.Length - 1;
+                LastColumn = T.Length - 1;
                 i = T.Length;
             }
             else if (n == T.Length)
             {
                 i = n;
                 n += -1;
-                Is_Ab = 0;
+                LastColumn = 0;
             }
             else
             {
@@ -447,7 +445,7 @@ namespace plugin
 
             for (m = 0; m <= n; m++)
             {
-                for (i1 = 0; i1 <= Is_Ab; i1++)
+                for (i1 = 0; i1 <= LastColumn; i1++)
                 {
                     T1[i0] = T[m, i1];
                     i0 += 1;
@@ -482,7 +480,7 @@ namespace plugin
             int n, n1, i, j, n2;
             double[,] ret;
             int Index1;
-            double[,] T, TT, NUMY, Var, Math1_1, NUM;
+            double[,] T, TT, NUMY, Var, NUM;
 
             Index = GetMathIndex(y);
             if ((Index == -1))
@@ -837,7 +835,6 @@ namespace plugin
 
             {
                 ProjectData.SetProjectError(ex);
-                Exception q = ex;
                 DispContant("无法识别的数字变量:" + p);
                 ProjectData.ClearProjectError();
                 return;
@@ -928,33 +925,33 @@ namespace plugin
             显示矩阵(ret, 1, Index);
         }
 
-        private void BigIsSqureNumber(string f, int Is1, string name_)
+        private void BigIsSqureNumber(string f, int Type_, string name_)
         {
             long[] A;
-            int Index;
+            int Result;
 
             A = new long[1];
 
             if ((GetNumber(f, ref A)))
             {
-                if ((Is1 == 1))
+                if ((Type_ == 1))
                 {
-                    Index = Run_Function.BigNumberIsSqureNumber(A);
-                    if ((Index == -1))
+                    Result = Run_Function.BigNumberIsSqureNumber(A);
+                    if ((Result == -1))
                     {
                         DispContant("此数据非完全平方数");
 
                     }
-                    else if ((Index == 1))
+                    else if ((Result == 1))
                     {
                         DispContant("此数是完全平方数");
                     }
                     else
                     {
-                        DispContant("此数据有" + Operators.ConcatenateObject("99.6882374591353", "%的可能是完全平方数"));
+                        DispContant("此数据有" + "99.6882374591353" + "%的可能是完全平方数");
                     }
                 }
-                else if ((Is1 == 2))
+                else if ((Type_ == 2))
                 {
                     // 素数
 
@@ -966,31 +963,31 @@ namespace plugin
                     else if ((A.Length == 1))
                     {
 
-                        Index = IsPrimeNumber(A[0]);
+                        Result = IsPrimeNumber(A[0]);
 
                     }
                     else if ((A.Length == 2))
                     {
-                        Index = IsPrimeNumber(A[0] + A[1] * 1000000000L);
+                        Result = IsPrimeNumber(A[0] + A[1] * 1000000000L);
                     }
                     else
 
                     {
-                        Index = Run_Function.BigNumberIsPrime(A);
-                        if ((Index == -1))
+                        Result = Run_Function.BigNumberIsPrime(A);
+                        if ((Result == -1))
                         {
                             DispContant("此数据非素数");
                         }
-                        else if ((Index == 0))
+                        else if ((Result == 0))
                         {
                             DispContant("此数据很有可能是素数");
                         }
                         return;
                     }
 
-                    if ((Index > 1))
+                    if ((Result > 1))
                     {
-                        DispContant("此数据非素数,因为它存在因子:" + Index);
+                        DispContant("此数据非素数,因为它存在因子:" + Result);
 
                     }
                     else
@@ -1008,7 +1005,7 @@ namespace plugin
             int Index;
             int m0 = 0, n0 = 0;
             int m, n;
-            double ret_;
+            double Scalar;
 
             A = new double[1, 1];
             B = new double[1, 1];
@@ -1043,13 +1040,12 @@ namespace plugin
 
                     try
                     {
-                        ret_ = Conversions.ToDouble(b);
+                        Scalar = Conversions.ToDouble(b);
                     }
                     catch (Exception ex)
 
                     {
                         ProjectData.SetProjectError(ex);
-                        Exception p = ex;
                         DispContant("错误的变量:" + b);
                         ProjectData.ClearProjectError();
                         return;
@@ -1059,7 +1055,7 @@ namespace plugin
                     {
                         for (n = 0; n <= n0; n++)
                         {
-                            B[m, n] = ret_;
+                            B[m, n] = Scalar;
                         }
                     }
 
@@ -1069,13 +1065,12 @@ namespace plugin
             {
                 try
                 {
-                    ret_ = Conversions.ToDouble(a);
+                    Scalar = Conversions.ToDouble(a);
                 }
                 catch (Exception ex1)
 
                 {
                     ProjectData.SetProjectError(ex1);
-                    Exception q = ex1;
                     DispContant("错误的变量:" + a);
                     ProjectData.ClearProjectError();
                     return;
@@ -1086,7 +1081,7 @@ namespace plugin
                 Index = GetMathIndex(b);
                 if ((Index == -1))
                 {
-                    A[0, 0] = ret_;
+                    A[0, 0] = Scalar;
                     try
                     {
                         B[0, 0] = Conversions.ToDouble(b);
@@ -1095,7 +1090,6 @@ namespace plugin
 
                     {
                         ProjectData.SetProjectError(ex2);
-                        Exception r = ex2;
                         DispContant("错误的变量:" + b);
                         ProjectData.ClearProjectError();
                         return;
@@ -1115,7 +1109,7 @@ namespace plugin
                     {
                         for (n = 0; n <= n0; n++)
                         {
-                            A[m, n] = ret_;
+                            A[m, n] = Scalar;
                         }
                     }
                 }
