@@ -156,7 +156,7 @@ namespace plugin
             cols = cols - 1;
             PData = new double[cols + 1];
             CData = new double[cols + 1];
-            var Ca = new double[1, 1];
+            var signal = new double[1, 1];
             // cols is reused from here on as the write position in the flat vectors.
             cols = 0;
             int j;
@@ -170,12 +170,12 @@ namespace plugin
                 }
             }
 
-            Ca = Run_Function.WaveletTransformOneDimensional_Inv(ref PData, ref CData, ref Type_);
+            signal = Run_Function.WaveletTransformOneDimensional_Inv(ref PData, ref CData, ref Type_);
             i = MathIndex(name_); //创建一矩阵
             // The reconstructed signal is always stored as a single row.
             Math1[i].m = 1;
-            Math1[i].K1 = Ca;
-            显示矩阵(Ca, 1, i);
+            Math1[i].K1 = signal;
+            显示矩阵(signal, 1, i);
         }
         //二维小波反变换
         private void WaveletTransformInv2(ref string LL0, ref string LH0, ref string HL0, ref string HH0, ref short Type_, ref string name_)
@@ -243,7 +243,7 @@ namespace plugin
         //卷积函数
         private void Convolution(ref string a, ref string b, ref string name_)
         {
-            int cols, MatixIndex;
+            int resultIndex, MatixIndex;
             double[,] x, y;
             x = new double[1, 1];
             y = new double[1, 1];
@@ -307,12 +307,12 @@ namespace plugin
             }
 
             x = Run_Function.Convolution(ref x, ref y);
-            cols = MathIndex(name_);
+            resultIndex = MathIndex(name_);
             MatixIndex = x.GetLength(0);
             // The row count is taken from the result's first dimension.
-            Math1[cols].m = MatixIndex;
-            Math1[cols].K1 = x;
-            显示矩阵(x, MatixIndex, cols);
+            Math1[resultIndex].m = MatixIndex;
+            Math1[resultIndex].K1 = x;
+            显示矩阵(x, MatixIndex, resultIndex);
         }
         //多维绘图
         //a为参数，type_为Y轴方式，type_0表示单Y轴， type_1表示双Y轴

@@ -10,13 +10,13 @@ namespace plugin
             string MaxSpeed, string MinSpeed, string MaxA, string MinA, ref short Tyep_, ref string Name_)
         {
             double A;
-            int n = 0, Pn;
+            int birdCount = 0, Pn;
             int Loops = 0;
-            double ea;
+            double errorLimit;
             double tv = 0;
             double[] x;
             double cc1, cc2;
-            string T, Temp;
+            string dataPath, Temp;
             int I = GetSymIndex(f);
             if ((I != -1))
                 f = SymsMath[1, I];
@@ -30,7 +30,7 @@ namespace plugin
                 f = RegReplace(f, @"\b" + FName[j] + @"\b", "&(" + Convert.ToString(j) + ")");
             f = f.Replace("&", "x");
             x = new double[1];
-            double[] u, v;
+            double[] maxSpeed, minSpeed;
             double[] Maxx2, Minx2;
             int k, m;
             var rnd = new Random(Environment.TickCount);
@@ -88,14 +88,14 @@ namespace plugin
             }
             try
             {
-                n = checked((int)Math.Round(Conversions.ToDouble(NBird)));
+                birdCount = checked((int)Math.Round(Conversions.ToDouble(NBird)));
                 if ((Conversions.ToDouble(NBird) < 1))
-                    n = 50;
+                    birdCount = 50;
             }
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                n = 50;
+                birdCount = 50;
                 ProjectData.ClearProjectError();
             }
             try
@@ -111,12 +111,12 @@ namespace plugin
             }
             try
             {
-                ea = Math.Abs(Conversions.ToDouble(ErrorAbs));
+                errorLimit = Math.Abs(Conversions.ToDouble(ErrorAbs));
             }
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                ea = 0.0000000000000001;
+                errorLimit = 0.0000000000000001;
                 ProjectData.ClearProjectError();
             }
             try
@@ -166,8 +166,8 @@ namespace plugin
                 }
             }
             Pn = x.Length - 1;
-            u = new double[Pn + 1];
-            v = new double[Pn + 1];
+            maxSpeed = new double[Pn + 1];
+            minSpeed = new double[Pn + 1];
             Maxx2 = new double[Pn + 1];
             Minx2 = new double[Pn + 1];
             fn = GetMathIndex(MaxSpeed);
@@ -189,7 +189,7 @@ namespace plugin
                     }
                 }
                 for (j = 0; j <= Pn; j++)
-                    u[j] = tv;
+                    maxSpeed[j] = tv;
             }
             else
             {
@@ -207,7 +207,7 @@ namespace plugin
                 {
                     for (k = 0; k <= Cols; k++)
                     {
-                        u[m] = Math1[fn].K1[j, k];
+                        maxSpeed[m] = Math1[fn].K1[j, k];
                         m = m + 1;
                     }
                 }
@@ -230,7 +230,7 @@ namespace plugin
                     }
                 }
                 for (j = 0; j <= Pn; j++)
-                    v[j] = tv;
+                    minSpeed[j] = tv;
             }
             else
             {
@@ -248,7 +248,7 @@ namespace plugin
                 {
                     for (k = 0; k <= Cols; k++)
                     {
-                        v[m] = Math1[fn].K1[j, k];
+                        minSpeed[m] = Math1[fn].K1[j, k];
                         m = m + 1;
                     }
                 }
@@ -333,11 +333,11 @@ namespace plugin
 
             for (k = 0; k <= Pn; k++)
             {
-                if ((u[k] < v[k]))
+                if ((maxSpeed[k] < minSpeed[k]))
                 {
-                    tv = u[k];
-                    u[k] = v[k];
-                    v[k] = tv;
+                    tv = maxSpeed[k];
+                    maxSpeed[k] = minSpeed[k];
+                    minSpeed[k] = tv;
                 }
                 if ((Maxx2[k] < Minx2[k]))
                 {
@@ -359,7 +359,7 @@ namespace plugin
                 ProjectData.ClearProjectError();
             }
             Temp = "";
-            T = Run_Function.GetTempFilePath();
+            dataPath = Run_Function.GetTempFilePath();
             fn = 0;
             Pn = x.Length - 1;
             m = Pn - 1;
@@ -370,7 +370,7 @@ namespace plugin
                 if (fn >= 512)
                 {
                     fn = 0;
-                    System.IO.File.AppendAllText(T, Temp, System.Text.Encoding.UTF8);
+                    System.IO.File.AppendAllText(dataPath, Temp, System.Text.Encoding.UTF8);
                     Temp = "";
                 }
             }
@@ -379,28 +379,28 @@ namespace plugin
             {
                 for (j = 0; j <= m; j++)
                 {
-                    Temp = Temp + u[j] + ",";
+                    Temp = Temp + maxSpeed[j] + ",";
                     fn = fn + 1;
                     if (fn >= 512)
                     {
                         fn = 0;
-                        System.IO.File.AppendAllText(T, Temp, System.Text.Encoding.UTF8);
+                        System.IO.File.AppendAllText(dataPath, Temp, System.Text.Encoding.UTF8);
                         Temp = "";
                     }
                 }
-                Temp = Temp + u[Pn] + "\r\n";
+                Temp = Temp + maxSpeed[Pn] + "\r\n";
                 for (j = 0; j <= m; j++)
                 {
-                    Temp = Temp + v[j] + ",";
+                    Temp = Temp + minSpeed[j] + ",";
                     fn = fn + 1;
                     if (fn >= 512)
                     {
                         fn = 0;
-                        System.IO.File.AppendAllText(T, Temp, System.Text.Encoding.UTF8);
+                        System.IO.File.AppendAllText(dataPath, Temp, System.Text.Encoding.UTF8);
                         Temp = "";
                     }
                 }
-                Temp = Temp + v[Pn] + "\r\n";
+                Temp = Temp + minSpeed[Pn] + "\r\n";
             }
             for (j = 0; j <= m; j++)
             {
@@ -409,7 +409,7 @@ namespace plugin
                 if (fn >= 512)
                 {
                     fn = 0;
-                    System.IO.File.AppendAllText(T, Temp, System.Text.Encoding.UTF8);
+                    System.IO.File.AppendAllText(dataPath, Temp, System.Text.Encoding.UTF8);
                     Temp = "";
                 }
             }
@@ -421,12 +421,12 @@ namespace plugin
                 if (fn >= 512)
                 {
                     fn = 0;
-                    System.IO.File.AppendAllText(T, Temp, System.Text.Encoding.UTF8);
+                    System.IO.File.AppendAllText(dataPath, Temp, System.Text.Encoding.UTF8);
                     Temp = "";
                 }
             }
             Temp = Temp + Minx2[Pn];
-            System.IO.File.AppendAllText(T, Temp, System.Text.Encoding.UTF8);
+            System.IO.File.AppendAllText(dataPath, Temp, System.Text.Encoding.UTF8);
             Temp = ApplicationDirectoryName;
             if (Tyep_ == 0)
             {
@@ -459,8 +459,8 @@ namespace plugin
                 x_Name = x_Name + "\r\nReturn temp2";
                 x_Name = x_Name + "\r\nEnd Function";
                 Temp = Temp.Replace("@C1", System.Convert.ToString(cc1)).Replace("@C2", System.Convert.ToString(cc2)).Replace("@A", System.Convert.ToString(A));
-                Temp = (Temp.Replace("@W", System.Convert.ToString(tv)).Replace("@LoopSum", System.Convert.ToString(Loops)).Replace("@Error", System.Convert.ToString(ea)));
-                Temp = (Temp.Replace("@PN", System.Convert.ToString(n)).Replace("@FilePath", T).Replace("@F", f));
+                Temp = (Temp.Replace("@W", System.Convert.ToString(tv)).Replace("@LoopSum", System.Convert.ToString(Loops)).Replace("@Error", System.Convert.ToString(errorLimit)));
+                Temp = (Temp.Replace("@PN", System.Convert.ToString(birdCount)).Replace("@FilePath", dataPath).Replace("@F", f));
                 Temp = Temp + "\r\n" + x_Name;
             }
             else
@@ -471,8 +471,8 @@ namespace plugin
                     f = f + "temp=" + Run_Function.GetShortFunctionExpress(FName[j]);
                     f = f + "\r\nret+=temp*temp\r\n";
                 }
-                Temp = Temp.Replace("@LS", System.Convert.ToString(Loops)).Replace("@EA", System.Convert.ToString(ea));
-                Temp = Temp.Replace("@BN", System.Convert.ToString(n)).Replace("@PH", T).Replace("@F", f);
+                Temp = Temp.Replace("@LS", System.Convert.ToString(Loops)).Replace("@EA", System.Convert.ToString(errorLimit));
+                Temp = Temp.Replace("@BN", System.Convert.ToString(birdCount)).Replace("@PH", dataPath).Replace("@F", f);
             }
             f = RunCode(Temp);
             if ((Operators.CompareString(f, "", false) == 0))
@@ -495,12 +495,12 @@ namespace plugin
             }
 
         }
-        private void GaussFit(string x, string y, string type_, string name_)
+        private void GaussFit(string x, string y, string bounds, string name_)
         {
             int k, l, n, i, j, c, Rows, Cols;
-            short m;
-            double[,] T;
-            double[,] T2;
+            short fitType;
+            double[,] xData;
+            double[,] yData;
             var Result = new double[1, 1];
             k = GetMathIndex(x);
             if ((k == -1))
@@ -520,37 +520,37 @@ namespace plugin
                 DispContant("第1、2个矩阵参数维数不对应");
                 return;
             }
-            if (Operators.CompareString(type_, "", false) == 0)
+            if (Operators.CompareString(bounds, "", false) == 0)
             {
-                m = 1;
+                fitType = 1;
             }
             else
             {
-                m = 2;
+                fitType = 2;
             }
             n = Math1[k].K1.Length;
             Cols = n / Rows - 1;
-            T = new double[n, 1];
-            T2 = new double[n, 1];
+            xData = new double[n, 1];
+            yData = new double[n, 1];
             i = 0;
             for (j = 0; j < Rows; j++)
             {
                 for (c = 0; c <= Cols; c++)
                 {
-                    T[i, 0] = Math1[k].K1[j, c];
-                    T2[i, 0] = Math1[l].K1[j, c];
+                    xData[i, 0] = Math1[k].K1[j, c];
+                    yData[i, 0] = Math1[l].K1[j, c];
                     i = i + 1;
                 }
             }
             double[,] T_Max = null;
             double[,] T_Min = null;
-            if (m == 1)
+            if (fitType == 1)
             {
-                n = Run_Function.GaussionFit(ref T2, ref T, ref Result, ref T_Max, ref T_Min, ref m);
+                n = Run_Function.GaussionFit(ref yData, ref xData, ref Result, ref T_Max, ref T_Min, ref fitType);
             }
             else
             {
-                l = GetMathIndex(type_);
+                l = GetMathIndex(bounds);
                 T_Max = new double[4, 1];
                 T_Min = new double[4, 1];
                 if (l != -1)
@@ -575,7 +575,7 @@ namespace plugin
                     }
                     while (n <= 3);
                 }
-                n = Run_Function.GaussionFit(ref T2, ref T, ref Result, ref T_Max, ref T_Min, ref m);
+                n = Run_Function.GaussionFit(ref yData, ref xData, ref Result, ref T_Max, ref T_Min, ref fitType);
             }
             if ((n == 0))
             {
