@@ -431,7 +431,7 @@ namespace plugin
         public void nlinFitAutoFind(ref Matrix y, ref Matrix x, ref int Loopn, ref KeyEventArgs e)
         {
             string[] fs;
-            string d0, y0, zj0;
+            string expression, fitVar, argument;
             int n, n1;
             // m is the column count of x and selects the formula library file Formula\<m>.txt.
             int m = x.K1.Length / x.K1.GetLength(0);
@@ -447,8 +447,8 @@ namespace plugin
             string wst = My.MyProject.Computer.FileSystem.ReadAllText(fpt, System.Text.Encoding.Default).ToLower().Replace(" ", "");
             // A usable entry is a brace block holding argument=, fit_var= and expression= in that
             // order.
-            System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(@"(?<={)[^}]*argument\=[^}]+fit_var\=[^}]+expression\=[^}]+(?=})");
-            if (!reg.IsMatch(wst))
+            System.Text.RegularExpressions.Regex entryRegex = new System.Text.RegularExpressions.Regex(@"(?<={)[^}]*argument\=[^}]+fit_var\=[^}]+expression\=[^}]+(?=})");
+            if (!entryRegex.IsMatch(wst))
             {
                 My.MyProject.Forms.FormNumber.DispContant("文件里没有可用公式");
                 return;
@@ -463,28 +463,28 @@ namespace plugin
             // The script template is lower-cased and its sy and sx placeholders are swapped for
             // the matrix names. Any other "sy" or "sx" substring is replaced too.
             fpt0 = My.MyProject.Computer.FileSystem.ReadAllText(fpt0, System.Text.Encoding.UTF8).ToLower().Replace("sy", y.Name).Replace("sx", x.Name);
-            int efi0 = My.MyProject.Forms.FormNumber.SymIndex("sk_f");
-            int ai0 = My.MyProject.Forms.FormNumber.SymIndex("sk_a");
-            int xi0 = My.MyProject.Forms.FormNumber.SymIndex("sk_x");
+            int fIndex = My.MyProject.Forms.FormNumber.SymIndex("sk_f");
+            int aIndex = My.MyProject.Forms.FormNumber.SymIndex("sk_a");
+            int xIndex = My.MyProject.Forms.FormNumber.SymIndex("sk_x");
             // Script lines are split on CR, so each line may keep a leading LF.
             fs = fpt0.Split('\r');
             m = fs.Length - 1;
-            System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex(@"(?<=argument\=)[a-z\d,_]+");
-            System.Text.RegularExpressions.Regex reg_a = new System.Text.RegularExpressions.Regex(@"(?<=fit_var\=)[a-z\d,_]+");
-            System.Text.RegularExpressions.Regex reg2 = new System.Text.RegularExpressions.Regex(@"(?<=expression\=)[a-z\d\+\-\*\/\\\^\.\()_]+");
-            foreach (System.Text.RegularExpressions.Match zj in reg.Matches(wst))
+            System.Text.RegularExpressions.Regex argumentRegex = new System.Text.RegularExpressions.Regex(@"(?<=argument\=)[a-z\d,_]+");
+            System.Text.RegularExpressions.Regex fitVarRegex = new System.Text.RegularExpressions.Regex(@"(?<=fit_var\=)[a-z\d,_]+");
+            System.Text.RegularExpressions.Regex expressionRegex = new System.Text.RegularExpressions.Regex(@"(?<=expression\=)[a-z\d\+\-\*\/\\\^\.\()_]+");
+            foreach (System.Text.RegularExpressions.Match entry in entryRegex.Matches(wst))
             {
-                d0 = reg2.Match(zj.Value).Value;
+                expression = expressionRegex.Match(entry.Value).Value;
                 // Row 1 of the sk_f, sk_x and sk_a symbols is overwritten for each formula, before
                 // the script runs Loopn times against it.
-                My.MyProject.Forms.FormNumber.SymsMath[1, efi0] = d0;
-                zj0 = reg1.Match(zj.Value).Value;
-                My.MyProject.Forms.FormNumber.SymsMath[1, xi0] = zj0;
-                y0 = reg_a.Match(zj.Value).Value;
-                My.MyProject.Forms.FormNumber.SymsMath[1, ai0] = y0;
-                My.MyProject.Forms.FormNumber.DispContant("Expression = " + d0);
-                My.MyProject.Forms.FormNumber.DispContant("Argument = " + zj0);
-                My.MyProject.Forms.FormNumber.DispContant("Fit_var = " + y0);
+                My.MyProject.Forms.FormNumber.SymsMath[1, fIndex] = expression;
+                argument = argumentRegex.Match(entry.Value).Value;
+                My.MyProject.Forms.FormNumber.SymsMath[1, xIndex] = argument;
+                fitVar = fitVarRegex.Match(entry.Value).Value;
+                My.MyProject.Forms.FormNumber.SymsMath[1, aIndex] = fitVar;
+                My.MyProject.Forms.FormNumber.DispContant("Expression = " + expression);
+                My.MyProject.Forms.FormNumber.DispContant("Argument = " + argument);
+                My.MyProject.Forms.FormNumber.DispContant("Fit_var = " + fitVar);
 
                 for (n1 = 0; n1 < Loopn; n1++)
                 {

@@ -666,7 +666,7 @@ public partial class ClassMatrix
         // 5, Half is 3 and the last pair is (x4, x4).
         YY_Matrix[Number] = YY_Matrix[Number - 1];
         int Half;
-        int Flag;
+        int LastIndex;
 
         while (GroupN >= 1)
         {
@@ -674,14 +674,14 @@ public partial class ClassMatrix
             if (Half + Half < Number)
                 Half = Half + 1;
 
-            Flag = Half - 1;
-            CA = new double[1, Flag + 1];
-            CD = new double[1, Flag + 1];
+            LastIndex = Half - 1;
+            CA = new double[1, LastIndex + 1];
+            CD = new double[1, LastIndex + 1];
 
             if (Type_ == -1) // Haar
             {
                 i = 0;
-                for (W = 0; W <= Flag; W++)
+                for (W = 0; W <= LastIndex; W++)
                 {
                     y1 = YY_Matrix[i];
                     y2 = YY_Matrix[i + 1];
@@ -699,11 +699,11 @@ public partial class ClassMatrix
             GroupN = GroupN - 1;
             if (GroupN >= 1)
             {
-                for (W = 0; W <= Flag; W++)
+                for (W = 0; W <= LastIndex; W++)
                     YY_Matrix[W] = CA[0, W];
 
                 // The padding is repeated for the next, shorter level.
-                YY_Matrix[Number] = YY_Matrix[Flag];
+                YY_Matrix[Number] = YY_Matrix[LastIndex];
             }
         } // While GroupN >= 1
 
@@ -835,7 +835,7 @@ public partial class ClassMatrix
         int n2 = y.Length / 2 - 1;
         w1 = n1 + n2;
 
-        double sum, bj;
+        double sum, sumi;
 
         double[,] x_ = new double[(w1 + 1), 2];
         double[,] y_ = new double[(w1 + 1), 2];
@@ -855,7 +855,7 @@ public partial class ClassMatrix
         for (i = 0; i <= w1; i++)
         {
             sum = 0.0;
-            bj = 0.0;
+            sumi = 0.0;
             i1 = i;
 
             // The inner loop pairs x_[i - j] with y_[j]. The copies are zero-padded to the result
@@ -868,12 +868,12 @@ public partial class ClassMatrix
                 b = y_[j, 0];
                 bi = y_[j, 1];
                 sum += a * b - ai * bi;
-                bj += a * bi + ai * b;
+                sumi += a * bi + ai * b;
                 i1 = i1 - 1;
             }
 
             z_[i, 0] = sum;
-            z_[i, 1] = bj;
+            z_[i, 1] = sumi;
         }
 
         return z_;
