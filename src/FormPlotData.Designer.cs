@@ -403,10 +403,10 @@ namespace plugin
         public global::System.Windows.Forms.ColumnHeader ColumnHeader_x;
         public global::System.Windows.Forms.ColumnHeader ColumnHeader_y;
 
-        //图片：BitTemp3 原图，BitTemp2 画有曲线的图，BitTemp 显示的图
-        public global::System.Drawing.Bitmap BitTemp;
-        public global::System.Drawing.Bitmap BitTemp2;
-        public global::System.Drawing.Bitmap BitTemp3;
+        //图片：OriginalBitmap 原图，CurveBitmap 画有曲线的图，ShownBitmap 显示的图
+        public global::System.Drawing.Bitmap ShownBitmap;
+        public global::System.Drawing.Bitmap CurveBitmap;
+        public global::System.Drawing.Bitmap OriginalBitmap;
 
         //鼠标方式：0 无，1 十字线，2 取值区域，3 颜色拾取
         public uint MouseShow = 0U;

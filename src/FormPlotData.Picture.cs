@@ -30,25 +30,25 @@ namespace plugin
             o.Show();
         }
 
-        //BitTemp3 原图，BitTemp2 画有曲线的图，BitTemp 显示的图，图片框与图片一样大
+        //OriginalBitmap 原图，CurveBitmap 画有曲线的图，ShownBitmap 显示的图，图片框与图片一样大
         private void SetPicture(Bitmap bit)
         {
-            BitTemp3 = bit;
-            BitTemp2 = new Bitmap(bit);
-            BitTemp = new Bitmap(bit);
+            OriginalBitmap = bit;
+            CurveBitmap = new Bitmap(bit);
+            ShownBitmap = new Bitmap(bit);
             PictureBox_obj.Size = bit.Size;
-            PictureBox_obj.Image = BitTemp;
+            PictureBox_obj.Image = ShownBitmap;
         }
 
         //按比例缩放图片
         public void Zooms(double factor)
         {
-            Size size = new Size(Convert.ToInt32(BitTemp3.Width * factor), Convert.ToInt32(BitTemp3.Height * factor));
-            BitTemp3 = new Bitmap(BitTemp3, size);
-            BitTemp2 = new Bitmap(BitTemp2, size);
-            BitTemp = new Bitmap(BitTemp, size);
+            Size size = new Size(Convert.ToInt32(OriginalBitmap.Width * factor), Convert.ToInt32(OriginalBitmap.Height * factor));
+            OriginalBitmap = new Bitmap(OriginalBitmap, size);
+            CurveBitmap = new Bitmap(CurveBitmap, size);
+            ShownBitmap = new Bitmap(ShownBitmap, size);
             PictureBox_obj.Size = size;
-            PictureBox_obj.Image = BitTemp;
+            PictureBox_obj.Image = ShownBitmap;
         }
 
         //上移：选中行与上一行交换x、y，序号不变，选中随该点上移；第一行不动
@@ -97,7 +97,7 @@ namespace plugin
             {
                 for (int y = y1; y <= y2; y++)
                 {
-                    if (this.BitTemp3.GetPixel(this.Search_X, y).ToArgb() == color)
+                    if (this.OriginalBitmap.GetPixel(this.Search_X, y).ToArgb() == color)
                     {
                         this.NumericUpDown_x3.Value = this.Search_X;
                         this.NumericUpDown_y3.Value = y;

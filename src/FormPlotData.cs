@@ -135,7 +135,7 @@ namespace plugin
 		/// <summary>
 		/// MouseShow selects the cursor behaviour: 1 draws a crosshair, 2 draws a region rectangle,
 		/// 3 samples a pixel colour, 0 only leaves the image untouched. Each redraw starts from a
-		/// fresh copy of BitTemp2, so earlier lines never pile up; the copy it replaces and the
+		/// fresh copy of CurveBitmap, so earlier lines never pile up; the copy it replaces and the
 		/// Graphics are disposed.
 		/// </summary>
 		private void PictureBox_obj_MouseMove(object sender, MouseEventArgs e)
@@ -144,12 +144,12 @@ namespace plugin
 			{
 				this.NumericUpDown_x3.Value = e.X;
 				this.NumericUpDown_y3.Value = e.Y;
-				using Bitmap shown = this.BitTemp;
-				this.BitTemp = new Bitmap(this.BitTemp2);
-				using Graphics graphics = Graphics.FromImage(this.BitTemp);
+				using Bitmap shown = this.ShownBitmap;
+				this.ShownBitmap = new Bitmap(this.CurveBitmap);
+				using Graphics graphics = Graphics.FromImage(this.ShownBitmap);
 				graphics.DrawLine(Pens.Red, 0, e.Y, this.PictureBox_obj.Width, e.Y);
 				graphics.DrawLine(Pens.Red, e.X, 0, e.X, this.PictureBox_obj.Height);
-				this.PictureBox_obj.Image = this.BitTemp;
+				this.PictureBox_obj.Image = this.ShownBitmap;
 			}
 			else
 			{
@@ -163,14 +163,14 @@ namespace plugin
 					{
 						if (this.End_x == -1)
 						{
-							using Bitmap shown = this.BitTemp;
-							this.BitTemp = new Bitmap(this.BitTemp2);
-							using Graphics graphics2 = Graphics.FromImage(this.BitTemp);
+							using Bitmap shown = this.ShownBitmap;
+							this.ShownBitmap = new Bitmap(this.CurveBitmap);
+							using Graphics graphics2 = Graphics.FromImage(this.ShownBitmap);
 							graphics2.DrawLine(Pens.Red, this.Start_x, this.Start_y, e.X, this.Start_y);
 							graphics2.DrawLine(Pens.Red, this.Start_x, e.Y, e.X, e.Y);
 							graphics2.DrawLine(Pens.Red, e.X, this.Start_y, e.X, e.Y);
 							graphics2.DrawLine(Pens.Red, this.Start_x, this.Start_y, this.Start_x, e.Y);
-							this.PictureBox_obj.Image = this.BitTemp;
+							this.PictureBox_obj.Image = this.ShownBitmap;
 							// When both corners are set, nothing is redrawn here and the last
 							// picture stays.
 							return;
@@ -182,23 +182,23 @@ namespace plugin
 						// neither set, a plain crosshair is shown.
 						if (this.End_x != -1)
 						{
-							using Bitmap shown = this.BitTemp;
-							this.BitTemp = new Bitmap(this.BitTemp2);
-							using Graphics graphics3 = Graphics.FromImage(this.BitTemp);
+							using Bitmap shown = this.ShownBitmap;
+							this.ShownBitmap = new Bitmap(this.CurveBitmap);
+							using Graphics graphics3 = Graphics.FromImage(this.ShownBitmap);
 							graphics3.DrawLine(Pens.Red, this.End_x, this.End_y, e.X, this.End_y);
 							graphics3.DrawLine(Pens.Red, this.End_x, e.Y, e.X, e.Y);
 							graphics3.DrawLine(Pens.Red, e.X, this.End_y, e.X, e.Y);
 							graphics3.DrawLine(Pens.Red, this.End_x, this.End_y, this.End_x, e.Y);
-							this.PictureBox_obj.Image = this.BitTemp;
+							this.PictureBox_obj.Image = this.ShownBitmap;
 						}
 						else
 						{
-							using Bitmap shown = this.BitTemp;
-							this.BitTemp = new Bitmap(this.BitTemp2);
-							using Graphics graphics4 = Graphics.FromImage(this.BitTemp);
+							using Bitmap shown = this.ShownBitmap;
+							this.ShownBitmap = new Bitmap(this.CurveBitmap);
+							using Graphics graphics4 = Graphics.FromImage(this.ShownBitmap);
 							graphics4.DrawLine(Pens.Red, 0, e.Y, this.PictureBox_obj.Width, e.Y);
 							graphics4.DrawLine(Pens.Red, e.X, 0, e.X, this.PictureBox_obj.Height);
-							this.PictureBox_obj.Image = this.BitTemp;
+							this.PictureBox_obj.Image = this.ShownBitmap;
 						}
 					}
 				}
@@ -212,7 +212,7 @@ namespace plugin
 						{
 							this.NumericUpDown_x3.Value = e.X;
 							this.NumericUpDown_y3.Value = e.Y;
-							this.Label_Color.BackColor = this.BitTemp.GetPixel(e.X, e.Y);
+							this.Label_Color.BackColor = this.ShownBitmap.GetPixel(e.X, e.Y);
 						}
 						catch (Exception ex)
 						{
@@ -292,23 +292,23 @@ namespace plugin
 		}
 
 		/// <summary>
-		/// Starts again from BitTemp3, so any earlier curve is wiped before the current points are
-		/// drawn.
+		/// Starts again from OriginalBitmap, so any earlier curve is wiped before the current points
+		/// are drawn.
 		/// </summary>
 		private void 绘制曲线ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			this.BitTemp2 = new Bitmap(this.BitTemp3);
-			Graphics graphics = Graphics.FromImage(this.BitTemp2);
+			this.CurveBitmap = new Bitmap(this.OriginalBitmap);
+			Graphics graphics = Graphics.FromImage(this.CurveBitmap);
 			int num = this.ListView_data.Items.Count;
 			// One Point per list row, in list order. A line or curve needs at least two points; a
 			// single point can still be shown as a dot.
-			Point[] array = new Point[num - 1 + 1];
+			Point[] points = new Point[num - 1 + 1];
 			checked
 			{
 				for (int i = num - 1; i >= 0; i += -1)
 				{
-					array[i].X = Conversions.ToInteger(this.ListView_data.Items[i].SubItems[1].Text);
-					array[i].Y = Conversions.ToInteger(this.ListView_data.Items[i].SubItems[2].Text);
+					points[i].X = Conversions.ToInteger(this.ListView_data.Items[i].SubItems[1].Text);
+					points[i].Y = Conversions.ToInteger(this.ListView_data.Items[i].SubItems[2].Text);
 				}
 				if (num > 1)
 				{
@@ -316,27 +316,27 @@ namespace plugin
 					// text draws straight segments.
 					if (Operators.CompareString(this.折线ToolStripMenuItem.Text, "折线", false) == 0)
 					{
-						graphics.DrawCurve(this.PenDraw, array);
+						graphics.DrawCurve(this.PenDraw, points);
 					}
 					else
 					{
-						graphics.DrawLines(this.PenDraw, array);
+						graphics.DrawLines(this.PenDraw, points);
 					}
 				}
 				if (this.IsShowPoint)
 				{
-					num = array.Length - 1;
+					num = points.Length - 1;
 					for (int i = num; i >= 0; i += -1)
 					{
 						// A 6x6 dot is centred on the point by shifting its box 3 pixels left and
 						// up.
-						graphics.FillEllipse(Brushes.Black, array[i].X - 3, array[i].Y - 3, 6, 6);
+						graphics.FillEllipse(Brushes.Black, points[i].X - 3, points[i].Y - 3, 6, 6);
 					}
 				}
-				// BitTemp is taken as a copy, so the crosshair and rectangle drawing can rebuild
-				// from BitTemp2 later.
-				this.BitTemp = new Bitmap(this.BitTemp2);
-				this.PictureBox_obj.Image = this.BitTemp;
+				// ShownBitmap is taken as a copy, so the crosshair and rectangle drawing can rebuild
+				// from CurveBitmap later.
+				this.ShownBitmap = new Bitmap(this.CurveBitmap);
+				this.PictureBox_obj.Image = this.ShownBitmap;
 			}
 		}
 
@@ -426,11 +426,11 @@ namespace plugin
 								{
 									this.绘制曲线ToolStripMenuItem_Click(null, null);
 								}
-								this.BitTemp = new Bitmap(this.BitTemp2);
-								Graphics graphics = Graphics.FromImage(this.BitTemp);
+								this.ShownBitmap = new Bitmap(this.CurveBitmap);
+								Graphics graphics = Graphics.FromImage(this.ShownBitmap);
 								graphics.DrawLine(Pens.Red, 0, y, this.PictureBox_obj.Width, y);
 								graphics.DrawLine(Pens.Red, x, 0, x, this.PictureBox_obj.Height);
-								this.PictureBox_obj.Image = this.BitTemp;
+								this.PictureBox_obj.Image = this.ShownBitmap;
 								result = true;
 							}
 						}
@@ -569,7 +569,7 @@ namespace plugin
 									matrix.K1[row, 0] = Conversions.ToDouble(listViewItem2.SubItems[1].Text);
 									// The flip uses the bitmap height: with Height 400, pixel y
 									// 100 is written as 300.
-									matrix.K1[row, 1] = this.BitTemp.Height - Conversions.ToInteger(listViewItem2.SubItems[2].Text);
+									matrix.K1[row, 1] = this.ShownBitmap.Height - Conversions.ToInteger(listViewItem2.SubItems[2].Text);
 									row++;
 								}
 							}
@@ -621,7 +621,7 @@ namespace plugin
 								{
 									ListViewItem listViewItem5 = (ListViewItem)obj5;
 									xValues += listViewItem5.SubItems[1].Text + ",";
-									yValues = yValues + (this.BitTemp.Height - Conversions.ToInteger(listViewItem5.SubItems[2].Text)).ToString() + ",";
+									yValues = yValues + (this.ShownBitmap.Height - Conversions.ToInteger(listViewItem5.SubItems[2].Text)).ToString() + ",";
 								}
 							}
 							else
@@ -743,8 +743,8 @@ namespace plugin
 					this.取值区域ToolStripMenuItem_Click(null, null);
 				}
 				this.MouseShow = 3U;
-				this.BitTemp = new Bitmap(this.BitTemp2);
-				this.PictureBox_obj.Image = this.BitTemp;
+				this.ShownBitmap = new Bitmap(this.CurveBitmap);
+				this.PictureBox_obj.Image = this.ShownBitmap;
 			}
 		}
 	}

@@ -25,23 +25,23 @@ namespace plugin.Tests
             try
             {
                 Assert.True(f.Visible);
-                Assert.Equal(new Size(200, 100), f.BitTemp3.Size);
+                Assert.Equal(new Size(200, 100), f.OriginalBitmap.Size);
                 Assert.Equal(new Size(200, 100), f.PictureBox_obj.Size);
-                Assert.Same(f.BitTemp, f.PictureBox_obj.Image);
+                Assert.Same(f.ShownBitmap, f.PictureBox_obj.Image);
 
                 // a crosshair move shows a new copy and disposes the one it replaces
-                Bitmap shown = f.BitTemp;
+                Bitmap shown = f.ShownBitmap;
                 f.MouseShow = 1U;
                 typeof(Control).GetMethod("OnMouseMove", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .Invoke(f.PictureBox_obj, new object[] { new MouseEventArgs(MouseButtons.None, 0, 50, 40, 0) });
-                Assert.Same(f.BitTemp, f.PictureBox_obj.Image);
-                Assert.Equal(Color.Red.ToArgb(), f.BitTemp.GetPixel(50, 10).ToArgb());
+                Assert.Same(f.ShownBitmap, f.PictureBox_obj.Image);
+                Assert.Equal(Color.Red.ToArgb(), f.ShownBitmap.GetPixel(50, 10).ToArgb());
                 Assert.Throws<ArgumentException>(() => shown.Width);
 
                 f.ToolStripMenuItem5.PerformClick(); // 110%
-                Assert.Equal(new Size(220, 110), f.BitTemp3.Size);
-                Assert.Equal(new Size(220, 110), f.BitTemp2.Size);
-                Assert.Equal(new Size(220, 110), f.BitTemp.Size);
+                Assert.Equal(new Size(220, 110), f.OriginalBitmap.Size);
+                Assert.Equal(new Size(220, 110), f.CurveBitmap.Size);
+                Assert.Equal(new Size(220, 110), f.ShownBitmap.Size);
                 Assert.Equal(new Size(220, 110), f.PictureBox_obj.Size);
             }
             finally
@@ -126,10 +126,10 @@ namespace plugin.Tests
                 // 折线 -> 曲线: DrawLines, so the middle of the segment (150,30)-(20,180) is drawn
                 f.折线ToolStripMenuItem.PerformClick();
                 Assert.Equal("曲线", f.折线ToolStripMenuItem.Text);
-                Assert.Equal(Color.Blue.ToArgb(), f.BitTemp2.GetPixel(85, 105).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), f.CurveBitmap.GetPixel(85, 105).ToArgb());
                 f.折线ToolStripMenuItem.PerformClick();
                 Assert.Equal("折线", f.折线ToolStripMenuItem.Text);
-                Assert.NotEqual(Color.Blue.ToArgb(), f.BitTemp2.GetPixel(85, 105).ToArgb());
+                Assert.NotEqual(Color.Blue.ToArgb(), f.CurveBitmap.GetPixel(85, 105).ToArgb());
             }
             finally
             {
