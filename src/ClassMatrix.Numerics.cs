@@ -576,7 +576,7 @@ namespace plugin
             {
                 return n;
             }
-            BigInteger x = BigInteger.One << (int)((n.ToByteArray().Length * 8 + 1) / 2 + 1);
+            BigInteger x = BigInteger.One << (n.ToByteArray().Length * 8 + 1) / 2 + 1;
             while (true)
             {
                 BigInteger y = (x + n / x) / 2;

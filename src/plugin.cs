@@ -25,8 +25,8 @@ namespace plugin
         /// </summary>
         public void Open() //遍历插件用到的子过程
         {
-            FormNumber o = new FormNumber();
-            o.Show();
+            FormNumber form = new FormNumber();
+            form.Show();
         }
 
     }
