@@ -153,22 +153,22 @@ public partial class ClassMatrix
                 }
                 else
                 {
-                    string C3 = Strings.Mid(Condition, 1, i6); // 係數
+                    string Coef = Strings.Mid(Condition, 1, i6); // 係數
                     // The text after '#' is the variable index written at the top. Mid starts at
                     // i6 + 2 because i6 is 0-based and '#' itself is skipped.
                     i6 = Conversions.ToInteger(Strings.Mid(Condition, i6 + 2, Condition.Length - i6 - 1));
 
-                    if (Operators.CompareString(C3, "", false) == 0)
+                    if (Operators.CompareString(Coef, "", false) == 0)
                     {
                         A[CondCounter_, i6] = A[CondCounter_, i6] + 1.0;
                     }
-                    else if (Operators.CompareString(C3, "-", false) == 0)
+                    else if (Operators.CompareString(Coef, "-", false) == 0)
                     {
                         A[CondCounter_, i6] = A[CondCounter_, i6] - 1.0;
                     }
                     else
                     {
-                        A[CondCounter_, i6] = A[CondCounter_, i6] + Conversions.ToDouble(C3);
+                        A[CondCounter_, i6] = A[CondCounter_, i6] + Conversions.ToDouble(Coef);
                     }
                 }
             }
@@ -190,20 +190,20 @@ public partial class ClassMatrix
                 }
                 else
                 {
-                    string C3 = Strings.Mid(Condition, 1, i5); // 係數
+                    string Coef = Strings.Mid(Condition, 1, i5); // 係數
                     i5 = Conversions.ToInteger(Strings.Mid(Condition, i5 + 2, Condition.Length - i5 - 1));
 
-                    if (Operators.CompareString(C3, "", false) == 0)
+                    if (Operators.CompareString(Coef, "", false) == 0)
                     {
                         A[CondCounter_, i5] = A[CondCounter_, i5] - 1.0;
                     }
-                    else if (Operators.CompareString(C3, "-", false) == 0)
+                    else if (Operators.CompareString(Coef, "-", false) == 0)
                     {
                         A[CondCounter_, i5] = A[CondCounter_, i5] + 1.0;
                     }
                     else
                     {
-                        A[CondCounter_, i5] = A[CondCounter_, i5] - Conversions.ToDouble(C3);
+                        A[CondCounter_, i5] = A[CondCounter_, i5] - Conversions.ToDouble(Coef);
                     }
                 }
             }
@@ -283,20 +283,20 @@ public partial class ClassMatrix
             }
             else
             {
-                string C3 = Strings.Mid(Condition, 1, i5); // 係數
+                string Coef = Strings.Mid(Condition, 1, i5); // 係數
                 i5 = Conversions.ToInteger(Strings.Mid(Condition, i5 + 2, Condition.Length - i5 - 1));
 
-                if (Operators.CompareString(C3, "", false) == 0)
+                if (Operators.CompareString(Coef, "", false) == 0)
                 {
                     f[i5] = f[i5] + 1.0;
                 }
-                else if (Operators.CompareString(C3, "-", false) == 0)
+                else if (Operators.CompareString(Coef, "-", false) == 0)
                 {
                     f[i5] = f[i5] - 1.0;
                 }
                 else
                 {
-                    f[i5] = f[i5] + Conversions.ToDouble(C3);
+                    f[i5] = f[i5] + Conversions.ToDouble(Coef);
                 }
             }
         }

@@ -137,7 +137,7 @@ namespace plugin
             return (int)Math.Floor((a.Hi - a.TickStart) / a.TickStep + 1e-9);
         }
 
-        //画一条纵轴与其刻度，ax为轴所在的横坐标，left为真时刻度在轴的左侧
+        //画一条纵轴与其刻度，ax为轴所在的横坐标，isLeft为真时刻度在轴的左侧
         private void DrawYAxis(Graphics g, AxisSetting a, float ax, int left, int right, int top, int bottom, bool isLeft)
         {
             Font font = a.TickFont ?? Font;

@@ -25,9 +25,9 @@ namespace plugin
                 MyProject.Forms.FormNumber.DispContant("无法打开图片:" + FileName);
                 return;
             }
-            FormPlotData o = new FormPlotData();
-            o.SetPicture(bit);
-            o.Show();
+            FormPlotData form = new FormPlotData();
+            form.SetPicture(bit);
+            form.Show();
         }
 
         //OriginalBitmap 原图，CurveBitmap 画有曲线的图，ShownBitmap 显示的图，图片框与图片一样大
